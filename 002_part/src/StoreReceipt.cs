@@ -1,0 +1,20 @@
+using UnityEngine;
+
+[System.Serializable]
+public class StoreReceipt : MonoBehaviour
+{
+	public virtual void Start()
+	{
+	}
+	
+	
+	public virtual void Update()
+	{
+	}
+	
+	
+	public virtual void Main()
+	{
+		
+	}
+}

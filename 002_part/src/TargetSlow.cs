@@ -1,0 +1,5 @@
+using UnityEngine;
+
+[System.Serializable]
+public partial class TargetSlow : MonoBehaviour {
+}
