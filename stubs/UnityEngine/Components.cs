@@ -54,7 +54,7 @@ namespace UnityEngine
 		internal static void EndRepaint()
 		{
 			foreach (GUIText t in (GUIText[])Object.FindObjectsOfType(typeof(GUIText)))
-				if (t.enabled) drawing.Add((0, "text \"" + t.text + "\" at " + t.transform.position));
+				if (t.enabled) drawing.Add((0, t.name + ": text \"" + t.text + "\" at " + t.transform.position));
 			var sorted = new List<(int depth, string what)>(drawing);
 			var stable = new List<int>();
 			for (int i = 0; i < sorted.Count; i++) stable.Add(i);
@@ -68,7 +68,7 @@ namespace UnityEngine
 		{
 			if (Event.current.type != EventType.Repaint) return;
 			Vector3 a = matrix.MultiplyPoint(new Vector3(r.x, r.y, 0)), b = matrix.MultiplyPoint(new Vector3(r.xMax, r.yMax, 0));
-			drawing.Add((depth, what + " at " + new Rect(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Abs(b.x - a.x), Math.Abs(b.y - a.y))));
+			drawing.Add((depth, PlayerLoop.current?.name + ": " + what + " at " + new Rect(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Abs(b.x - a.x), Math.Abs(b.y - a.y))));
 		}
 
 		public static void Label(Rect position, string text) { Record("label \"" + text + "\"", position); }
