@@ -23,7 +23,7 @@ public static class Program
 			if (word.Length == 0) continue;
 			switch (word[0])
 			{
-				case "tap": Input.Tap(float.Parse(word[1]), float.Parse(word[2])); PlayerLoop.Frame(); PlayerLoop.Frame(); break;
+				case "tap": Input.Tap(float.Parse(word[1]), float.Parse(word[2])); for (int i = 0; i < 3; i++) PlayerLoop.Frame(); break;
 				case "wait": for (int i = int.Parse(word[1]); i > 0; i--) PlayerLoop.Frame(); break;
 				case "pause": PlayerLoop.Broadcast("OnApplicationPause", true); break;
 				case "resume": PlayerLoop.Broadcast("OnApplicationPause", false); PlayerLoop.Frame(); break;

@@ -83,12 +83,14 @@ public static class Scenes
 		GameObject state = Make("TitleStateSystem", typeof(JSStream), typeof(TitleStateSystem), typeof(TitleFileManager));
 		Get<TitleFileManager>(state).jsStream = Get<JSStream>(state);
 		Make("Title", typeof(Title), typeof(TitleHelp), typeof(MoreBtn));
-		Services();
+		// Billing lives in the game scene only: its restore hands owned items to the game's StoreGet.
+		Make("Tapjoy", typeof(QuabeviaTapjoy));
 	}
 
 	public static void BuildGame()
 	{
-		Camera(new Vector3(0, 12, -9), 50);
+		// The board camera's pose, the one Tunami moves the camera back to.
+		Camera(new Vector3(0, 6.298786f, -7.999613f), 22);
 		CommonObject common = Common();
 		Make("ProjManage", typeof(ProjManage), typeof(DeviceInfo), typeof(TouchManager), typeof(ButtonClick), typeof(GC));
 

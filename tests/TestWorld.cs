@@ -68,6 +68,19 @@ public static class TestWorld
 		Frames(frames);
 	}
 
+	/// <summary>A new game with the welcome screen's help closed by two taps, so the board takes input.</summary>
+	public static void NewGame(bool bot = false)
+	{
+		Fresh();
+		PlayerLoop.LoadScene("TestModel");
+		Find<BOT>().use_bot = bot;
+		Frames(3);
+		Tap(320, 480);
+		Tap(320, 480);
+		Xunit.Assert.Equal(1, ProjManage.CheckMainGameInput());
+		AudioSource.played.Clear();
+	}
+
 	public static void Frames(int n)
 	{
 		for (int i = 0; i < n; i++) PlayerLoop.Frame();

@@ -394,6 +394,7 @@ public class GooglePlayIAB_v3 : MonoBehaviour {
 		if (m_ConsumeFlg) {
 			GooglePlayIABListener.JSPurchaseCall ();
 			m_ConsumeFlg = false;
+			m_ConsumeState = 0;
 		}
 		puarchaseResult = PURCHASE_SUCCESS;
 	}

@@ -41,6 +41,7 @@ public class QuabeviaAdManage : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
+    if ( ProjManage.removeAds != 0 ) mRemoveAd = true;
     AdMake();
 	}
 	

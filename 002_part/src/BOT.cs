@@ -41,7 +41,7 @@ public class BOT : MonoBehaviour {
         
         // Time scale is fixed again in Update every frame once the bot is active, so this value
         // only holds until then.
-        Time.timeScale = 10f;
+        if( use ) Time.timeScale = 10f;
         
         time_cnt = 0f;
         hour_cnt = 0f;

@@ -322,7 +322,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
             {
                 tunami_state = 3;
             }
-            if (StageManage.jackpot_end != 0)
+            if (StageManage.jackpot_end != 0 && this.CheckOrbZeus() != 0)
             {
                 tunami_state = 3;
             }

@@ -86,7 +86,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
         UnityEngine.GUI.depth = 5;
         // Graphics.DrawTexture in OnGUI only draws during Repaint, so layout and input events are
         // skipped.
-        if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint && put_flg == 1 && ProjManage.CheckMainGameInput() != 0 && this.CheckDead() != 0)
+        if (UnityEngine.Event.current.type == UnityEngine.EventType.Repaint && put_flg == 1 && ProjManage.CheckMainGameInput() != 0)
         {
             this.DrawFunc();
         }

@@ -58,8 +58,9 @@ public class Exp : MonoBehaviour {
 	}
 
 	public virtual void Awake () {
-		exp_now = 0;
-		exp_next = 0;
+		// StateSystem's Awake has loaded exp; the bar goes on from it.
+		exp_now = exp;
+		exp_next = exp;
 		exp_countmax = 0;
 		exp_vec = 0;
 		exp_pool = 0;
@@ -110,7 +111,7 @@ public class Exp : MonoBehaviour {
 			if ( bonus_wait_cnt <= 0 ) {
 				// Runs once per level gained since the last payout, so several quick level-ups
 				// each pay their own bonus.
-				for ( int i=0; i<(level-icon_idx); i++ ) {
+				for ( int i=level-icon_idx; i>0; i-- ) {
 					LevelUpBonus();
 				}
 			}

@@ -144,7 +144,7 @@ public class MoreBtn : UnityEngine.MonoBehaviour {
 			}
 			break;
 		case 1:
-			if ( iOSMesWindow.CheckMessageEnd() != 0 ) {
+			if ( AndroidMesWindow.CheckMessageEnd() != 0 ) {
 				// Coins are only added after the message is dismissed, and the claim time is saved
 				// in the same step.
 				TitleStateSystem.coin += 15;

@@ -226,13 +226,13 @@ public class OnceHelp : UnityEngine.MonoBehaviour {
 				++state;
 			}
 			break;
-		// State 3 is final and never leaves, so ads are re-shown and the flag cleared on every
-		// later frame.
+		// State 3 shows the ads again and clears the flag once; state 4 is final.
 		case 3:
 			if( ProjManage.removeAds == 0 ) {	
 				QuabeviaAdManage.AllAdShow();
         	}
 			help_flg = false;
+			++state;
 			break;
 		}
 	}

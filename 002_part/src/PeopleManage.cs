@@ -2,8 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Keeps the attacking units on the field, one slot each; a unit's slot number is the no it is
-/// given by SetType and later reports to Dead. While a god is on the field and not yet beaten, every
-/// medal won sends one soldier at it; AllDelete clears the field when the fever starts.
+/// given by SetType and later reports to Dead. AllDelete clears the field when the fever starts.
 /// </summary>
 [System.Serializable]
 public class PeopleManage : MonoBehaviour
@@ -12,7 +11,6 @@ public class PeopleManage : MonoBehaviour
 	public int people_max = 32;		// 同時に出せる数
 
 	BattlePeople[] people;
-	int medal_cnt;					// 前フレームまでに獲得したメダル数
 
 	[System.NonSerialized]
 	public static PeopleManage myObj;
@@ -23,35 +21,20 @@ public class PeopleManage : MonoBehaviour
 		people = new BattlePeople[people_max];
 	}
 
-	public virtual void Start()
+	//type(1:兵士 2:騎士 3:僧侶 4:勇者)を出す、空きがなければ出さない
+	public static BattlePeople Entry(int type)
 	{
-		medal_cnt = Score.GetAddMedalNum();
-	}
-
-	public virtual void Update()
-	{
-		int get = Score.GetAddMedalNum() - medal_cnt;
-		medal_cnt = Score.GetAddMedalNum();
-		// Only while waiting on a living god (battle state 1); medals won at other times send no one.
-		if (BattleManage.ChkFeverTime() != 0 || BattleManage.CheckDead() != 0)
-			return;
-		for (int i = 0; i < get; i++)
-			Entry(1);
-	}
-
-	//兵を出す、空きがなければ出さない
-	void Entry(int type)
-	{
-		for (int i = 0; i < people_max; i++)
+		for (int i = 0; i < myObj.people_max; i++)
 		{
-			if (people[i] == null)
+			if (myObj.people[i] == null)
 			{
-				people[i] = (BattlePeople)Instantiate(people_prefab, Vector3.zero, Quaternion.identity);
-				people[i].gameObject.SetActive(true);
-				people[i].SetType(type, i);
-				return;
+				myObj.people[i] = (BattlePeople)Instantiate(myObj.people_prefab, Vector3.zero, Quaternion.identity);
+				myObj.people[i].gameObject.SetActive(true);
+				myObj.people[i].SetType(type, i);
+				return myObj.people[i];
 			}
 		}
+		return null;
 	}
 
 	//全消去

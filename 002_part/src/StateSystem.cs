@@ -180,8 +180,8 @@ public class StateSystem : MonoBehaviour {
 	}
 	
 	public virtual void Clear () {
-		coin = 99998888;
-		coin_max = 999999999;
+		coin = 60;
+		coin_max = 60;
 		
 		exp = 0;
 		exp_max = 10;

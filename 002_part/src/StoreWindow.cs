@@ -169,7 +169,7 @@ public class StoreWindow : MonoBehaviour
 			case 1:
 				// shop_info is set only after the message has been closed. If the notice is
 				// dismissed in any other way, it will be shown again on the next visit.
-				if (iOSMesWindow.CheckMessageEnd() != 0)
+				if (AndroidMesWindow.CheckMessageEnd() != 0)
 				{
 					StateSystem.shop_info = 1;
 					state++;

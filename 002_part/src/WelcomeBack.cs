@@ -86,13 +86,12 @@ public class WelcomeBack : MonoBehaviour
 				MedalSound.BgmStart();
 				Destroy(gameObject);
 				ProjManage.SetGameInput();
+				open_flg = false;
 			}
 		}else if(ButtonClick.CheckClick()) {
 			if(help){Destroy(help);}
 			Destroy(gameObject);
 			ProjManage.SetGameInput();
-			// The help path leaves open_flg set, so a later welcome screen destroys itself at
-			// once.
 			open_flg = false;
 		}
 	}

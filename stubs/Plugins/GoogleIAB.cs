@@ -1,7 +1,7 @@
 // Stand-in for the Prime31 Google Play billing plug-in (GoogleIAB): no store connection.
 // Billing is supported; queryInventory answers from the product list below (the game's SKUs)
 // with no owned purchases; purchaseProduct answers unpaid (purchaseFailedEvent).
-// The answers come at once through GoogleIABManager's events.
+// The answers come one frame later through GoogleIABManager's events, as the store answers asynchronously.
 using System.Collections.Generic;
 using UnityEngine;
 

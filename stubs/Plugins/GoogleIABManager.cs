@@ -1,9 +1,12 @@
 // Stand-in for the Prime31 Google Play billing plug-in's event hub (GoogleIABManager):
-// the events the game subscribes to, raised by the GoogleIAB stand-in.
+// the events the game subscribes to, raised by the GoogleIAB stand-in. As the native side
+// answers through UnitySendMessage, each answer arrives one frame after the call, delivered
+// by a hidden object kept across scene loads.
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
-public class GoogleIABManager
+public class GoogleIABManager : MonoBehaviour
 {
 	public static event Action billingSupportedEvent;
 #pragma warning disable 67	// never raised: billing is always supported here
@@ -15,10 +18,33 @@ public class GoogleIABManager
 	public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 	public static event Action<string> consumePurchaseFailedEvent;
 
-	internal static void billingSupported() { if( billingSupportedEvent != null ) billingSupportedEvent(); }
-	internal static void queryInventorySucceeded( List<GooglePurchase> purchases, List<GoogleSkuInfo> skus ) { if( queryInventorySucceededEvent != null ) queryInventorySucceededEvent( purchases, skus ); }
-	internal static void purchaseSucceeded( GooglePurchase p ) { if( purchaseSucceededEvent != null ) purchaseSucceededEvent( p ); }
-	internal static void purchaseFailed( string error ) { if( purchaseFailedEvent != null ) purchaseFailedEvent( error ); }
-	internal static void consumePurchaseSucceeded( GooglePurchase p ) { if( consumePurchaseSucceededEvent != null ) consumePurchaseSucceededEvent( p ); }
-	internal static void consumePurchaseFailed( string error ) { if( consumePurchaseFailedEvent != null ) consumePurchaseFailedEvent( error ); }
+	static GoogleIABManager s_Pump = null;		// 応答を返す隠しオブジェクト
+	static List<KeyValuePair<int, Action>> s_Sent = new List<KeyValuePair<int, Action>>();	// 送られたフレームと応答
+
+	internal static void billingSupported() { Send( delegate { if( billingSupportedEvent != null ) billingSupportedEvent(); } ); }
+	internal static void queryInventorySucceeded( List<GooglePurchase> purchases, List<GoogleSkuInfo> skus ) { Send( delegate { if( queryInventorySucceededEvent != null ) queryInventorySucceededEvent( purchases, skus ); } ); }
+	internal static void purchaseSucceeded( GooglePurchase p ) { Send( delegate { if( purchaseSucceededEvent != null ) purchaseSucceededEvent( p ); } ); }
+	internal static void purchaseFailed( string error ) { Send( delegate { if( purchaseFailedEvent != null ) purchaseFailedEvent( error ); } ); }
+	internal static void consumePurchaseSucceeded( GooglePurchase p ) { Send( delegate { if( consumePurchaseSucceededEvent != null ) consumePurchaseSucceededEvent( p ); } ); }
+	internal static void consumePurchaseFailed( string error ) { Send( delegate { if( consumePurchaseFailedEvent != null ) consumePurchaseFailedEvent( error ); } ); }
+
+	static void Send( Action answer )
+	{
+		if( s_Pump == null ) {
+			GameObject go = new GameObject( "GoogleIABManager" );
+			DontDestroyOnLoad( go );
+			s_Pump = go.AddComponent<GoogleIABManager>();
+		}
+		s_Sent.Add( new KeyValuePair<int, Action>( Time.frameCount, answer ) );
+	}
+
+	// 前のフレームまでに送られた応答を届ける (このフレームの分は次のフレームで)
+	void Update()
+	{
+		while( s_Sent.Count > 0 && s_Sent[0].Key != Time.frameCount ) {
+			Action answer = s_Sent[0].Value;
+			s_Sent.RemoveAt( 0 );
+			answer();
+		}
+	}
 }

@@ -9,7 +9,10 @@ namespace UnityEngine
 	{
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
-		public static float deltaTime { get; private set; }
+		static float frameDelta;
+		// Inside FixedUpdate Unity answers the fixed step.
+		internal static bool inFixedStep;
+		public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } private set { frameDelta = value; } }
 		public static float time { get; private set; }
 		public static int frameCount { get; private set; }
 		internal static void Advance() { deltaTime = timeScale / 30f; time += deltaTime; frameCount++; }
