@@ -71,7 +71,7 @@ public static class Scenes
 	// The objects kept across scenes; each destroys a second copy of itself.
 	static void Services()
 	{
-		Make("GooglePlayIAB", typeof(GooglePlayIAB_v3));
+		Make("GooglePlayIAB", typeof(GooglePlayIAB_v3), typeof(GooglePlayIABListener));
 		Make("Tapjoy", typeof(QuabeviaTapjoy));
 	}
 

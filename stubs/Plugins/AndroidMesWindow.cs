@@ -1,6 +1,7 @@
 // Stand-in for the native Android message dialog plug-in: SetMessage logs the message and
-// shows it (a label drawn by a hidden object kept across scene loads) until the next tap
-// closes it; CheckMessageEnd is 1 while no message is open.
+// shows it (a label drawn by a hidden object kept across scene loads) until the next tap,
+// which the window takes as a native dialog does, closes it; CheckMessageEnd is 1 while no
+// message is open.
 using UnityEngine;
 
 public class AndroidMesWindow : MonoBehaviour
@@ -8,7 +9,6 @@ public class AndroidMesWindow : MonoBehaviour
 	static AndroidMesWindow s_Window = null;	// 表示用の隠しオブジェクト
 	static string s_Text = null;
 	static bool s_Open = false;
-	static int s_OpenFrame = 0;					// 開いたフレーム (その後のタップで閉じる)
 	static GUIStyle s_Style = new GUIStyle();
 
 	public static void SetMessage( string title, string mes )
@@ -16,7 +16,7 @@ public class AndroidMesWindow : MonoBehaviour
 		Debug.Log( "AndroidMesWindow: " + title + " / " + mes );
 		s_Text = title + "\n\n" + mes;
 		s_Open = true;
-		s_OpenFrame = Time.frameCount;
+		Input.nativeWindowOpen = () => s_Open;
 		if( s_Window != null ) return;
 		GameObject go = new GameObject( "AndroidMesWindow" );
 		DontDestroyOnLoad( go );
@@ -31,7 +31,7 @@ public class AndroidMesWindow : MonoBehaviour
 
 	void Update()
 	{
-		if( s_Open && s_OpenFrame != Time.frameCount && ( Input.GetMouseButtonDown( 0 ) || Input.GetButtonDown( "Fire1" ) ) ) s_Open = false;
+		if( s_Open && Input.TakeNativeTap() ) s_Open = false;
 	}
 
 	void OnGUI()

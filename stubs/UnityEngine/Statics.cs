@@ -38,8 +38,19 @@ namespace UnityEngine
 		public static DeviceOrientation deviceOrientation = DeviceOrientation.Portrait;
 		internal static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>();
 
+		/// <summary>While a plug-in's native window is open it takes the taps, as a native dialog does: the game sees none.</summary>
+		public static Func<bool> nativeWindowOpen;
+		static bool nativeTap;
+		/// <summary>Whether a tap went to the native window since the last call.</summary>
+		public static bool TakeNativeTap() { bool t = nativeTap; nativeTap = false; return t; }
+
 		/// <summary>The host's tap at a screen point from the top left: one frame of press, then one of release.</summary>
-		public static void Tap(float x, float y) { Press(x, y); nextUp = true; }
+		public static void Tap(float x, float y)
+		{
+			if (nativeWindowOpen != null && nativeWindowOpen()) { nativeTap = true; return; }
+			Press(x, y);
+			nextUp = true;
+		}
 		/// <summary>Presses at a screen point (from the top left) and holds until Release.</summary>
 		public static void Press(float x, float y)
 		{
@@ -63,7 +74,7 @@ namespace UnityEngine
 			if (up) { up = false; touchList = new Touch[0]; }
 			if (down) { down = false; touchList = new[] { new Touch { position = mousePosition, phase = TouchPhase.Stationary } }; }
 		}
-		internal static void Reset() { down = held = up = nextUp = false; touchList = new Touch[0]; mousePosition = Vector3.zero; keys.Clear(); }
+		internal static void Reset() { down = held = up = nextUp = nativeTap = false; touchList = new Touch[0]; mousePosition = Vector3.zero; keys.Clear(); }
 
 		public static bool GetButtonDown(string button) { return down; }
 		public static bool GetButton(string button) { return held; }
