@@ -18,8 +18,6 @@ namespace UnityEngine
 
 	public partial class Material : Object
 	{
-		public Texture mainTexture;
-		public Color color = Color.white;
 		public Material(string name) { this.name = name; }
 	}
 
@@ -28,24 +26,16 @@ namespace UnityEngine
 		public Font(string name) { this.name = name; }
 	}
 
-	public partial class GUIStyleState
-	{
-		public Color textColor = Color.black;
-	}
-
 	public partial class GUIStyle
 	{
 		public TextAnchor alignment;
-		public GUIStyleState normal = new GUIStyleState();
 		public Font font;
-		public int fontSize;
 	}
 
 	public static partial class GUI
 	{
 		public static int depth;
 		public static Matrix4x4 matrix = Matrix4x4.identity;
-		public static Color color = Color.white;
 		static List<(int depth, string what)> drawing = new List<(int, string)>();
 		/// <summary>What the last repaint drew, back to front: label text or texture name, with its screen rectangle.</summary>
 		public static List<string> drawn { get; private set; } = new List<string>();
@@ -93,7 +83,6 @@ namespace UnityEngine
 	{
 		public string text = "";
 		public Font font;
-		public Material material;
 	}
 
 	public partial class Camera : Behaviour
@@ -123,11 +112,6 @@ namespace UnityEngine
 			Vector3 v = transform.localToWorldMatrix.inverse.MultiplyPoint(p);
 			return new Vector3((v.x / (v.z * halfHeight * aspect) + 1) / 2, (v.y / (v.z * halfHeight) + 1) / 2, v.z);
 		}
-		public Vector3 WorldToScreenPoint(Vector3 p)
-		{
-			Vector3 v = WorldToViewportPoint(p);
-			return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
-		}
 		public Ray ScreenPointToRay(Vector3 s)
 		{
 			var dir = new Vector3((s.x / Screen.width * 2 - 1) * halfHeight * aspect, (s.y / Screen.height * 2 - 1) * halfHeight, 1);
@@ -144,7 +128,7 @@ namespace UnityEngine
 	{
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
-		public bool loop, mute;
+		public bool loop;
 		public bool isPlaying { get; private set; }
 		/// <summary>What played since the host last cleared it.</summary>
 		public static readonly List<string> played = new List<string>();
@@ -152,7 +136,6 @@ namespace UnityEngine
 		string Sound { get { return clip != null ? clip.name : name; } }
 		public void Play() { isPlaying = true; played.Add(Sound + (loop ? " (loop)" : "")); }
 		public void Stop() { if (isPlaying) played.Add(Sound + " stopped"); isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { played.Add(c.name); }
 	}
 
 	public partial class AnimationState
@@ -166,21 +149,16 @@ namespace UnityEngine
 		/// <summary>The clips of this animation, set by the scene.</summary>
 		public List<AnimationState> states = new List<AnimationState>();
 		public bool isPlaying { get; private set; }
-		public string playing { get; private set; }
 		internal override void CloneState() { states = states.ConvertAll(s => new AnimationState { name = s.name, speed = s.speed }); }
 
 		public bool Play() { return Play(states.Count > 0 ? states[0].name : null); }
-		public bool Play(string clip) { if (clip == null) return false; playing = clip; isPlaying = true; return true; }
-		public void Stop() { isPlaying = false; playing = null; }
+		public bool Play(string clip) { if (clip == null) return false; isPlaying = true; return true; }
 		public System.Collections.IEnumerator GetEnumerator() { return states.GetEnumerator(); }
 	}
 
 	public partial class ParticleEmitter : Component
 	{
 		public bool emit;
-		public int emitted { get; private set; }
-		public void Emit() { emitted++; }
-		public void Emit(int count) { emitted += count; }
 	}
 
 	public partial class ParticleAnimator : Component
@@ -190,10 +168,9 @@ namespace UnityEngine
 
 	public partial class Rigidbody : Component
 	{
-		public bool isKinematic, useGravity = true;
-		public float mass = 1;
-		public Vector3 velocity, angularVelocity;
-		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force * Time.fixedDeltaTime / mass; }
+		public bool isKinematic;
+		public Vector3 velocity;
+		public void AddForce(Vector3 force) { if (!isKinematic) velocity += force * Time.fixedDeltaTime; }
 		public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 	}
 
@@ -213,7 +190,6 @@ namespace UnityEngine
 	public partial class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material;
 	}
 
 	public partial class MeshRenderer : Renderer { }

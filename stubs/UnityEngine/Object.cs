@@ -48,7 +48,6 @@ namespace UnityEngine
 		}
 
 		public static void Destroy(Object obj) { if (obj != null) PlayerLoop.destroyQueue.Add(obj); }
-		public static void Destroy(Object obj, float t) { if (obj != null) PlayerLoop.delayedDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
 		public static void DestroyObject(Object obj) { Destroy(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -78,7 +77,6 @@ namespace UnityEngine
 		internal bool keep;
 		public bool activeSelf { get; internal set; } = true;
 		public string tag = "Untagged";
-		public int layer;
 		public Transform transform { get; private set; }
 
 		public GameObject() : this("New Game Object") { }
@@ -92,7 +90,6 @@ namespace UnityEngine
 
 		public GameObject gameObject { get { return this; } }
 		public bool activeInHierarchy { get { return activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); } }
-		public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
 
 		public void SetActive(bool value)
 		{
@@ -152,7 +149,7 @@ namespace UnityEngine
 
 		internal GameObject CloneTree(Transform parent, Dictionary<Object, Object> map)
 		{
-			var copy = new GameObject(name) { activeSelf = activeSelf, tag = tag, layer = layer };
+			var copy = new GameObject(name) { activeSelf = activeSelf, tag = tag };
 			map[this] = copy;
 			copy.transform.CopyFrom(transform);
 			map[transform] = copy.transform;
@@ -186,10 +183,6 @@ namespace UnityEngine
 		public Collider collider { get { return GetComponent<Collider>(); } }
 		public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
 		public GUIText guiText { get { return GetComponent<GUIText>(); } }
-		public Animation animation { get { return GetComponent<Animation>(); } }
-		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 
 		internal Component Clone()
 		{
@@ -236,14 +229,9 @@ namespace UnityEngine
 	public partial class MonoBehaviour : Behaviour
 	{
 		public bool useGUILayout = true;
-
-		public void Invoke(string methodName, float time)
-		{
-			PlayerLoop.invokes.Add(new KeyValuePair<Action, float>(() => { if (this != null) PlayerLoop.Send(this, methodName); }, Time.time + time));
-		}
 	}
 
-	public partial class Transform : Component, System.Collections.IEnumerable
+	public partial class Transform : Component
 	{
 		Transform parentTransform;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -286,12 +274,6 @@ namespace UnityEngine
 			set { localRotation = parentTransform == null ? value : Quaternion.Inverse(parentTransform.rotation) * value; }
 		}
 		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 forward { get { return rotation * Vector3.forward; } }
-		public Vector3 right { get { return rotation * Vector3.right; } }
-		public Vector3 up { get { return rotation * Vector3.up; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
-		public System.Collections.IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 	}
 
 	[AttributeUsage(AttributeTargets.Field)]

@@ -23,9 +23,7 @@ namespace UnityEngine
 
 	public partial struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
 		public TouchPhase phase;
 	}
 
@@ -61,9 +59,8 @@ namespace UnityEngine
 		/// <summary>Moves a held press to a screen point (from the top left).</summary>
 		public static void Drag(float x, float y)
 		{
-			Vector3 old = mousePosition;
 			mousePosition = new Vector3(x, Screen.height - y, 0);
-			touchList = new[] { new Touch { position = mousePosition, deltaPosition = mousePosition - old, phase = TouchPhase.Moved } };
+			touchList = new[] { new Touch { position = mousePosition, phase = TouchPhase.Moved } };
 		}
 		public static void Release() { down = held = false; up = true; touchList = new[] { new Touch { position = mousePosition, phase = TouchPhase.Ended } }; }
 		public static void SetKey(KeyCode key, bool pressed) { if (pressed) keys.Add(key); else keys.Remove(key); }
@@ -81,11 +78,9 @@ namespace UnityEngine
 		public static bool GetButtonUp(string button) { return up; }
 		public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
 		public static bool GetMouseButton(int button) { return button == 0 && held; }
-		public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 		public static bool GetKey(KeyCode key) { return keys.Contains(key); }
 		public static Touch[] touches { get { return (Touch[])touchList.Clone(); } }
 		public static int touchCount { get { return touchList.Length; } }
-		public static Touch GetTouch(int i) { return touchList[i]; }
 	}
 
 	public static partial class Screen
@@ -118,7 +113,6 @@ namespace UnityEngine
 		/// <summary>Where Debug.Log writes; standard output unless the host points it elsewhere.</summary>
 		public static Action<string> output = Console.WriteLine;
 		public static void Log(object message) { output(message == null ? "Null" : message.ToString()); }
-		public static void LogError(object message) { output("Error: " + message); }
 	}
 
 	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11 }
