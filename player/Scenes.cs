@@ -126,7 +126,12 @@ public static class Scenes
 
 		// Medals, prizes and the board.
 		Item_Medal[] medals = new Item_Medal[4];
-		for (int i = 0; i < medals.Length; i++) medals[i] = Get<Item_Medal>(Prefab("Medal" + i, typeof(Item_Medal), typeof(Rigidbody), typeof(Collider)));
+		// Pawn, knight, bishop, hero: each sends the unit of its type into battle.
+		for (int i = 0; i < medals.Length; i++)
+		{
+			medals[i] = Get<Item_Medal>(Prefab("Medal" + i, typeof(Item_Medal), typeof(Rigidbody), typeof(Collider)));
+			medals[i].type = i + 1;
+		}
 		common.prize_prefab = new Transform[5 * common.prize_num];
 		for (int i = 0; i < common.prize_prefab.Length; i++)
 		{
@@ -141,8 +146,16 @@ public static class Scenes
 			common.prize_prefab[i] = prize.transform;
 		}
 		GameObject board = Make("Board", typeof(QuickSand), typeof(Collider), typeof(OneShotCollider), typeof(TargetSlow), typeof(RollHashira));
-		Make("PrizeGetter", typeof(PrizeGetter)).transform.position = new Vector3(0, 0, -6);
-		for (int side = -1; side <= 1; side += 2) Make("SidePit", typeof(LostMedal), typeof(Collider)).transform.position = new Vector3(7 * side, 0, -4);
+		// The getter at the front and the side pits: triggers that take what falls in.
+		GameObject getter = Make("PrizeGetter", typeof(PrizeGetter), typeof(GetMedal), typeof(Collider));
+		getter.transform.position = new Vector3(0, 0, -6);
+		Get<Collider>(getter).isTrigger = true;
+		for (int side = -1; side <= 1; side += 2)
+		{
+			GameObject pit = Make("SidePit", typeof(LostMedal), typeof(Collider));
+			pit.transform.position = new Vector3(7 * side, 0, -4);
+			Get<Collider>(pit).isTrigger = true;
+		}
 
 		Tunami wave = Get<Tunami>(Prefab("Tunami", typeof(Tunami), typeof(Animation)));
 		wave.medal = medals[0].transform;
@@ -152,7 +165,7 @@ public static class Scenes
 		CoinShower shower = Get<CoinShower>(Prefab("CoinShower", typeof(CoinShower)));
 		shower.medal_porn = medals[0]; shower.medal_knight = medals[1]; shower.medal_bishop = medals[2]; shower.medal_hero = medals[3];
 		shower.jackpot_num = jackpot_num;
-		StageManage stage = Get<StageManage>(Make("StageManage", typeof(StageManage), typeof(OnceBonus), typeof(GetMedal), typeof(ShootMedal)));
+		StageManage stage = Get<StageManage>(Make("StageManage", typeof(StageManage), typeof(OnceBonus), typeof(ShootMedal)));
 		stage.tunami_prefab = wave; stage.medal = medals[0].transform; stage.coinshower_pre = shower;
 		OnceBonus once = Get<OnceBonus>(stage.gameObject);
 		once.exp1 = Prefab("ExpItem1", typeof(Rigidbody)).transform;
@@ -163,7 +176,8 @@ public static class Scenes
 		// The battle against the gods.
 		BattleManage battle = Get<BattleManage>(Make("BattleManage", typeof(BattleManage), typeof(BattleBack), typeof(BattleFrame), typeof(BattlePopup), typeof(PeopleManage)));
 		battle.enemy_prefab = Get<BattleEnemy>(Prefab("Enemy", typeof(BattleEnemy)));
-		battle.orb_prefab = Prefab("Orb", typeof(Rigidbody)).transform;
+		battle.orb_prefab = Prefab("Orb", typeof(Rigidbody), typeof(Collider)).transform;
+		battle.orb_prefab.tag = "Orb";
 		Get<PeopleManage>(battle.gameObject).people_prefab = Get<BattlePeople>(Prefab("People", typeof(BattlePeople)));
 
 		Wall wall = Get<Wall>(Make("Wall", typeof(Wall)));
@@ -181,7 +195,10 @@ public static class Scenes
 		StoreBtn store = Get<StoreBtn>(Make("StoreBtn", typeof(StoreBtn), typeof(StoreGet), typeof(MedalGetMulti), typeof(PrizeManage)));
 		store.StoreWin = window;
 		Get<ShopEffect>(Make("ShopEffect", typeof(ShopEffect), typeof(ParticleEmitter))).store_btn = store;
-		Get<HelpBtn>(Make("HelpBtn", typeof(HelpBtn))).help_prefab = help;
+		HelpBtn help_btn = Get<HelpBtn>(Make("HelpBtn", typeof(HelpBtn)));
+		help_btn.help_prefab = help;
+		ShootMedal shoot = Get<ShootMedal>(stage.gameObject);
+		shoot.store_btn = store; shoot.vacum_btn = vacum; shoot.help_btn = help_btn;
 		GameObject back = Make("BackBtn", typeof(BackBtn));
 		Get<PopUpManage>(Make("PopUpManage", typeof(PopUpManage), typeof(PrizeCollectWindow), typeof(SellectArrow))).backbtn = Get<BackBtn>(back);
 		PopUpManage2 popups = Get<PopUpManage2>(Make("PopUpManage2", typeof(PopUpManage2)));

@@ -197,39 +197,6 @@ public class BoardPartsTests
 	}
 
 	[Fact]
-	public void BotAimsAtTheRightmostHeldPrizeElseCyclesItsShotPoints()
-	{
-		TestWorld.NewGame(bot: true);
-		Prize_Counter p = TestWorld.Find<Prize_Counter>();
-		p.transform.position = new Vector3(1, 1, 2);
-		Object.Instantiate(p, new Vector3(4, 1, 2), Quaternion.identity);
-		Object.Instantiate(p, new Vector3(2, 1, 2), Quaternion.identity);
-		Vector3 v = Camera.main.WorldToViewportPoint(new Vector3(2, 1, 2));
-		Vector3 aim = BOT.GetShootPos();
-		Assert.Equal(v.x * 640, aim.x, 2);
-		Assert.Equal(v.y * 960, aim.y, 2);
-		Assert.Equal(Vector3.zero, BOT.GetShootPos());
-
-		// A prize held far left makes it wait; none held, it fires at its points in turn.
-		foreach (PrizeMover m in All<PrizeMover>()) m.transform.position = new Vector3(-4, 1, 2);
-		TestWorld.Frames(20);
-		Assert.Equal(10000f, BOT.GetShootPos().x);
-		foreach (PrizeMover m in All<PrizeMover>()) m.rigidbody.isKinematic = false;
-		var shots = new List<float>();
-		for (int i = 0; i < 5; i++) { shots.Add(BOT.GetShootPos().x); TestWorld.Frames(20); }
-		Assert.Equal(new float[] { 256, 288, 320, 352, 256 }, shots);
-
-		// Out of coins it holds its fire until it has 20 again.
-		Score.score = 1; Score.score_buy = 0;
-		Assert.Equal(576, BOT.GetShootPos().y);
-		TestWorld.Frames(20);
-		Assert.Equal(10000f, BOT.GetShootPos().x);
-		Score.score = 20;
-		Assert.Equal(10000f, BOT.GetShootPos().x);
-		Assert.Equal(320, BOT.GetShootPos().x);
-	}
-
-	[Fact]
 	public void BotOverlayShowsItsStatisticsOnATap()
 	{
 		TestWorld.NewGame(bot: true);

@@ -55,8 +55,7 @@ public class HelpBtn : MonoBehaviour {
 				//タッチされた位置を取得
 				Vector3 mp = Input.mousePosition ; //左下が0,0
 				mp.y = Screen.height - mp.y ;
-				if( !(mp.x < pos.x) && !(mp.x > pos.x + pos.width) &&
-				   	!(mp.y < pos.y) && !(mp.y >  pos.y + pos.height) )
+				if( CheckPush( mp ) )
 				{//押し判定
 					ProjManage.SetOptionInput() ;
 					help = (OnceHelp)Instantiate( help_prefab, Vector3.zero, Quaternion.identity ) ;
@@ -64,6 +63,13 @@ public class HelpBtn : MonoBehaviour {
 			}//end if
 		}//end if
 	}//end Update ;
+
+	//押した位置(左上が0,0)がボタンの上か。打ち出しもこれで避ける
+	virtual public bool CheckPush( Vector3 mp )
+	{
+		return !(mp.x < pos.x) && !(mp.x > pos.x + pos.width) &&
+			   	!(mp.y < pos.y) && !(mp.y >  pos.y + pos.height) ;
+	}//end CheckPush ;
 
 	virtual public void Main() {
 	}//end void Main ;

@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Sits on the side pits; every medal falling into one counts as lost.
+/// Sits on the side pits; every medal falling into one counts as lost, a prize falling in is
+/// counted by its Prize_Counter. What falls in leaves the board.
 /// </summary>
 [System.Serializable]
 public class LostMedal : MonoBehaviour {
@@ -12,13 +13,17 @@ public class LostMedal : MonoBehaviour {
 
 	#region MonoBehaviour methods
 
-	/// <summary>
-	/// Only medals count; prizes falling in are left to Prize_Counter.
-	/// </summary>
 	public virtual void OnTriggerEnter( Collider other )
 	{
-		if( other.GetComponent( typeof(Item_Medal) ) != null )
+		Prize_Counter prize = (Prize_Counter)other.GetComponent( typeof(Prize_Counter) );
+		if( other.GetComponent( typeof(Item_Medal) ) != null ){
 			lost_num ++;
+			MedalSound.CoinOut();
+		}
+		else if( prize != null ){
+			prize.LostItem();
+		}
+		Destroy( other.gameObject );
 	}
 
 	#endregion

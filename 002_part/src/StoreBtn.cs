@@ -94,8 +94,7 @@ public class StoreBtn : MonoBehaviour {
 				mp = Input.mousePosition ; //左下が0,0
 				mp.y = Screen.height - mp.y ;
 				//y軸
-				if( !(sx+t_offx > mp.x ) && !(sx+t_offx+(size_x-t_offx) < mp.x) && //X
-				   	!(sy+t_offy > mp.y ) && !(sy+t_offy+(size_y-t_offy*2) < mp.y) ) //Y
+				if( CheckPush( mp ) )
 				{
 					MedalSound.ButtonMain() ;
 					state = 2 ;
@@ -109,6 +108,13 @@ public class StoreBtn : MonoBehaviour {
 			}//end if
 		}//end if
 	}//end PushBtn ;
+
+	//押した位置(左上が0,0)がボタンの上か。打ち出しもこれで避ける
+	virtual public bool CheckPush( Vector3 mp )
+	{
+		return !(sx+t_offx > mp.x ) && !(sx+t_offx+(size_x-t_offx) < mp.x) && //X
+		   	!(sy+t_offy > mp.y ) && !(sy+t_offy+(size_y-t_offy*2) < mp.y) ; //Y
+	}//end CheckPush ;
 
 	//押せたらすこしまつ
 	virtual public void PushWait()

@@ -156,8 +156,7 @@ public class VacumBtn : MonoBehaviour {
 			mp = Input.mousePosition ; //左下が0,0
 			mp.y = Screen.height - mp.y ;
 			//y軸			
-			if( !(sx > mp.x ) && !(sx+size_x < mp.x) &&
-			   !(sy > mp.y ) && !(sy+size_y < mp.y) )
+			if( CheckPush( mp ) )
 			{
 				state=2 ;
 				VacumOn=1 ; //18がこれに
@@ -175,6 +174,13 @@ public class VacumBtn : MonoBehaviour {
 			}//end if
 		}//end if
 	}//end PushBtn ;
+
+	//押した位置(左上が0,0)がボタンの上か。打ち出しもこれで避ける
+	virtual public bool CheckPush( Vector3 mp )
+	{
+		return !(sx > mp.x ) && !(sx+size_x < mp.x) &&
+			   !(sy > mp.y ) && !(sy+size_y < mp.y) ;
+	}//end CheckPush ;
 
 	//押せたらすこしまつ
 	virtual public void PushWait()
