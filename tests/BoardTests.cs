@@ -9,7 +9,6 @@ using Xunit;
 public class BoardTests
 {
 
-	static List<Item_Medal> Medals() { return ((Item_Medal[])UnityEngine.Object.FindObjectsOfType(typeof(Item_Medal))).ToList(); }
 	static int Count<T>() { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Length; }
 
 	// The digits a NumberTex draws.
@@ -125,7 +124,7 @@ public class BoardTests
 		UnityEngine.Random.seed = 3;
 		Transform cam = Camera.main.transform;
 		Vector3 home = cam.position;
-		int medals = Medals().Count;
+		int medals = TestWorld.Medals().Count;
 		StageManage.TunamiPlay();
 		TestWorld.Frames(30);
 		Assert.Contains("power_of_sea", AudioSource.played);
@@ -148,7 +147,7 @@ public class BoardTests
 		Assert.Equal(0, Count<Tunami>());
 		Assert.Equal(0, StageManage.CheckTunami());
 		Near(home, cam.position);
-		Assert.Equal(medals + 10, Medals().Count);
+		Assert.Equal(medals + 10, TestWorld.Medals().Count);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 
@@ -176,10 +175,10 @@ public class BoardTests
 	public void CoinShowerDropsItsMedalsFromTheBackAndRemovesItself()
 	{
 		TestWorld.NewGame();
-		var before = Medals();
+		var before = TestWorld.Medals();
 		StageManage.CoinShower(2);
 		TestWorld.Frames(120);
-		var dropped = Medals().Except(before).ToList();
+		var dropped = TestWorld.Medals().Except(before).ToList();
 		Assert.Equal(3, dropped.Count);
 		foreach (Item_Medal m in dropped)
 			Assert.True(m.transform.position.z == 13 && Mathf.Abs(m.transform.position.x) <= 1.5f);
@@ -193,10 +192,10 @@ public class BoardTests
 	{
 		TestWorld.NewGame();
 		UnityEngine.Random.seed = 5;
-		var before = Medals();
+		var before = TestWorld.Medals();
 		StageManage.JackPot(60);
 		TestWorld.Frames(300);
-		var dropped = Medals().Except(before).ToList();
+		var dropped = TestWorld.Medals().Except(before).ToList();
 		int[] cost = { 1, 2, 3, 10 };
 		Assert.InRange(dropped.Count, 1, 59);
 		Assert.InRange(dropped.Sum(m => cost[m.name[5] - '0']), 50, 60);
@@ -214,19 +213,19 @@ public class BoardTests
 	public void SuperJackPotCountsUpItsFigureBeforeDropping()
 	{
 		TestWorld.NewGame();
-		var before = Medals().Count;
+		var before = TestWorld.Medals().Count;
 		StageManage.SuperJackPot(300);
 		TestWorld.Frames(5);
 		NumberTex figure = TestWorld.Find<NumberTex>();
 		Assert.InRange(int.Parse(Figure(figure)), 1, 299);
 		Assert.Equal(4, GUI.drawn.Count(d => d.StartsWith("JackpotNumber: texture")));
-		Assert.Equal(before, Medals().Count);
+		Assert.Equal(before, TestWorld.Medals().Count);
 		TestWorld.Frames(20);
 		Assert.Equal("0300", Figure(figure));
-		Assert.Equal(before, Medals().Count);
+		Assert.Equal(before, TestWorld.Medals().Count);
 		// Then it drops, counting down the points left.
 		TestWorld.Frames(40);
-		Assert.True(Medals().Count > before);
+		Assert.True(TestWorld.Medals().Count > before);
 		Assert.InRange(int.Parse(Figure(figure)), 1, 299);
 		TestWorld.Frames(900);
 		Assert.Equal(1, StageManage.jackpot_end);
@@ -240,11 +239,11 @@ public class BoardTests
 		TestWorld.NewGame();
 		StageManage.MedalShower(5);
 		TestWorld.Frames(600);
-		int count = Medals().Count;
+		int count = TestWorld.Medals().Count;
 		Assert.Contains("coin_gets", AudioSource.played);
 		StageManage.MedalShower(5);
 		TestWorld.Frames(300);
-		Assert.Equal(count + 5, Medals().Count);
+		Assert.Equal(count + 5, TestWorld.Medals().Count);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

@@ -12,14 +12,12 @@ using Object = UnityEngine.Object;
 /// </summary>
 public class MedalLoopTests
 {
-	static List<Item_Medal> Medals() { return ((Item_Medal[])Object.FindObjectsOfType(typeof(Item_Medal))).ToList(); }
-
 	// The medals made while act runs.
 	static List<Item_Medal> Shots(Action act)
 	{
-		var before = Medals();
+		var before = TestWorld.Medals();
 		act();
-		return Medals().Except(before).ToList();
+		return TestWorld.Medals().Except(before).ToList();
 	}
 
 	// The board x that a screen point (from the bottom left) stands over, 15 units along its ray.

@@ -99,6 +99,12 @@ public static class TestWorld
 		return GUI.drawn.Exists(d => d.Contains(text));
 	}
 
+	/// <summary>The medals on the board.</summary>
+	public static List<Item_Medal> Medals()
+	{
+		return new List<Item_Medal>((Item_Medal[])UnityEngine.Object.FindObjectsOfType(typeof(Item_Medal)));
+	}
+
 	public static T Find<T>() where T : UnityEngine.Object
 	{
 		return (T)UnityEngine.Object.FindObjectOfType(typeof(T));
