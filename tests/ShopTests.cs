@@ -238,6 +238,18 @@ public class ShopTests
 		QuabeviaTapjoy.GetRequest();
 		TestWorld.Frames(6);
 		Assert.Equal(30, Score.score_buy);
+
+		// Two fetches of the same points: the second spend fails, and is asked again for its 30
+		// points (not the 0 left after the coins were taken) 5 seconds later, 3 times at most.
+		int failed = 0;
+		TapjoyPlugin.spendTapPointsFailed += () => failed++;
+		TapjoyPlugin.TestAwardPoints(30);
+		TestWorld.Frames(1);
+		QuabeviaTapjoy.GetRequest();
+		TestWorld.Frames(10);
+		Assert.Equal(1, failed);
+		TestWorld.Frames(600);
+		Assert.Equal(4, failed);
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

@@ -10,11 +10,12 @@ public class UtilityTests
 	public void HashGivesHexDigestsAndVerifiesThem()
 	{
 		Assert.Equal("900150983cd24fb0d6963f7d28e17f72", Hash.GetMD5("abc"));
-		Assert.Equal("A9993E364706816ABA3E25717850C26C9CD0D89D", Hash.GetSHA("abc"));
+		Assert.Equal("a9993e364706816aba3e25717850c26c9cd0d89d", Hash.GetSHA("abc"));
 		Assert.True(Hash.VerifyMD5("abc", "900150983cd24fb0d6963f7d28e17f72"));
 		Assert.False(Hash.VerifyMD5("abd", "900150983cd24fb0d6963f7d28e17f72"));
-		Assert.True(Hash.VerifySHA("abc", "A9993E364706816ABA3E25717850C26C9CD0D89D"));
-		Assert.False(Hash.VerifySHA("abc", "a9993e364706816aba3e25717850c26c9cd0d89d"));
+		// PHP's sha1 gives lowercase hex.
+		Assert.True(Hash.VerifySHA("abc", "a9993e364706816aba3e25717850c26c9cd0d89d"));
+		Assert.False(Hash.VerifySHA("abd", "a9993e364706816aba3e25717850c26c9cd0d89d"));
 	}
 
 	[Fact]

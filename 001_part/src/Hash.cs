@@ -55,7 +55,7 @@ public class Hash {
 		var buf = new StringBuilder();
 		for(int i = 0; i < result.Length; i++)
 		{
-			buf.AppendFormat("{0:X2}", result[i]);
+			buf.AppendFormat("{0:x2}", result[i]);
 		}
 		return buf.ToString();
 	}

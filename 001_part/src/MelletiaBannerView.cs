@@ -120,7 +120,8 @@ public class MelletiaBannerView : MonoBehaviour
 	}
 	void OnDestroy()
 	{
-		AndroidAdMob.InVisible();
+		// A copy removed in Awake leaves the live banner's AdMob view alone.
+		if( s_Instance == this ) AndroidAdMob.InVisible();
 		
 		m_MelletiaAd.Hide();
 	}

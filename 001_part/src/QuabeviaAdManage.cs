@@ -68,9 +68,8 @@ public class QuabeviaAdManage : MonoBehaviour {
   
   void AdMake ()
   {
-	  // Each call instantiates a new copy, and ad_inst keeps only the latest, so calling this
-	  // twice without AdDestroy leaves the first copy undestroyed.
-	  if ( AdObject != null && mRemoveAd == false ) {
+	  // A banner already shown is kept; AdDestroy removes it before the next one is made.
+	  if ( AdObject != null && mRemoveAd == false && ad_inst == null ) {
 		ad_inst = Instantiate(AdObject) as GameObject;
       ad_inst.SetActive(true);
     }

@@ -6,6 +6,9 @@ public class QuabeviaTapjoy : MonoBehaviour
 
 	bool				m_PointsSuccess;
 	int					m_GetCoin;
+	int					m_SpendCoin;		// 消費を頼んだポイント
+	int					m_SpendRetry;		// 消費失敗の残り再試行回数
+	int					m_SpendWait;		// 再試行までのフレーム数
 	bool				m_ViewClose;
 	bool        m_OfferWall;
 
@@ -101,7 +104,12 @@ public class QuabeviaTapjoy : MonoBehaviour
 
 	// Update is called once per frame
 	void Update () {
-	
+		// A failed spend is asked again once its wait runs out; frames count on while the shop
+		// stops time.
+		if( m_SpendWait > 0 && --m_SpendWait == 0 )
+		{
+			TapjoyPlugin.SpendTapPoints( m_SpendCoin );
+		}
 	}
 
 	void LateUpdate()
@@ -114,6 +122,8 @@ public class QuabeviaTapjoy : MonoBehaviour
 		m_PointsSuccess = true;
 		// Every fetched balance is spent at once, converting it to coins; for example, 30 points
 		// gives m_GetCoin 30, then spends 30.
+		m_SpendCoin = currency;
+		m_SpendRetry = 3;
 		TapjoyPlugin.SpendTapPoints( currency );
 		Debug.Log( "get tap point success : " + currency );
 	}
@@ -127,8 +137,12 @@ public class QuabeviaTapjoy : MonoBehaviour
 	}
 	void spendTapPointsFailed()
 	{
-		// Retries with the last fetched amount; a spend that keeps failing retries indefinitely.
-		TapjoyPlugin.SpendTapPoints( getInstance().m_GetCoin );
+		// Retries the amount asked, 5 seconds later, at most 3 times.
+		if( m_SpendRetry > 0 )
+		{
+			m_SpendRetry--;
+			m_SpendWait = 150;
+		}
 	}
 
 	void awardPointsSucceded()

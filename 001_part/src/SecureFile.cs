@@ -1,8 +1,8 @@
 using UnityEngine;
 using System;
 /// <summary>
-/// Lazily created shared instance holding at most one reader and one writer. Opening again replaces
-/// the field without closing the old stream.
+/// Lazily created shared instance holding at most one reader and one writer. Opening again closes
+/// the old stream first.
 /// </summary>
 public class SecureFile 
 {
@@ -29,6 +29,7 @@ public class SecureFile
 			
 			//filenameの部分にファイル作成時に使用した値をいれる
         	string targetFile = Application.persistentDataPath + "/" + filename;
+        	FileLoadClose();
         	m_stRead = new System.IO.StreamReader(targetFile,System.Text.Encoding.GetEncoding("UTF-8"));
 		}
 		catch(System.Exception)
@@ -46,6 +47,7 @@ public class SecureFile
 			//filenameの部分にファイル作成時に使用した値をいれる
         	string targetFile = Application.persistentDataPath + "/" + filename;
         	// This constructor overwrites an existing file and writes UTF-8.
+        	FileSaveClose();
         	m_stWrite = new System.IO.StreamWriter(targetFile);
 		}
 		catch(System.Exception)
