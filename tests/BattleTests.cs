@@ -53,6 +53,9 @@ public class BattleTests
 		Assert.Single(AudioSource.played.FindAll(s => s == "tunami_1"));
 		Assert.Equal(5, PopUp());
 		RunTo(7);
+		// The one wave ended once: counted once, and no later end notice reopened the count.
+		Assert.Equal(1, BattleManage.tunami_cnt);
+		Assert.Equal(3, BattleManage.tunami_state);
 		RunTo(1);
 		Assert.True(Played("btl_god_revival"));
 		Assert.Equal(1, BattleManage.EnemyType);
@@ -146,6 +149,9 @@ public class BattleTests
 		Assert.Equal(0, BattleManage.EnemyType);
 		Assert.Equal(2, BattleManage.EnemyLevel);
 		Assert.Equal(302, God().GetHpMax());
+		// Type 5 has the last god's sprite and HP.
+		God().SetType(5, 2);
+		Assert.Equal(1108, God().GetHpMax());
 	}
 
 	[Fact]

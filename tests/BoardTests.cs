@@ -184,6 +184,17 @@ public class BoardTests
 			Assert.True(m.transform.position.z == 13 && Mathf.Abs(m.transform.position.x) <= 1.5f);
 		Assert.Equal(0, Count<CoinShower>());
 		Assert.Equal(0, StageManage.jackpot_end);
+
+		// A wave's shower is no jackpot: its medals fall from the back unthrown too.
+		before = TestWorld.Medals();
+		StageManage.CoinShower(5);
+		TestWorld.Frames(120);
+		dropped = TestWorld.Medals().Except(before).ToList();
+		Assert.Equal(10, dropped.Count);
+		foreach (Item_Medal m in dropped)
+			Assert.True(m.transform.position.z == 13 && m.GetComponent<Rigidbody>().velocity == Vector3.zero);
+		// Each shower took its counter with it.
+		Assert.DoesNotContain(UnityEngine.Object.FindObjectsOfType(typeof(GameObject)), o => o.name.StartsWith("JackpotNumber"));
 		Assert.Empty(PlayerLoop.Errors);
 	}
 

@@ -62,6 +62,8 @@ public class TitleAndSaveTests : IDisposable
 		TestWorld.Relaunch("Title", 5);
 		TestWorld.Tap(100, 900);
 		Assert.True(TestWorld.Drawn("texture help1 at"));
+		Assert.Equal(1, ProjManage.CheckHelpInput());
+		Assert.Equal(0, ProjManage.CheckMoreInput());
 		TestWorld.Tap(500, 900);	// on MORE
 		Assert.True(TestWorld.Drawn("texture help2 at"));
 		TestWorld.Tap(320, 300);	// above the strip

@@ -42,10 +42,10 @@ public class BattleEnemy : MonoBehaviour {
 	int snd_damage_tim;
 	int snd_laugh_tim;
 	/// <summary>
-	/// Indexed by enemy_type, so only types 0 to 4 have an entry here.
+	/// Indexed by enemy_type 0 to 5; type 5 has type 4's HP, as it has its sprite.
 	/// </summary>
-	int[] basehp = {180,300,420,540,660};
-	int[] debug_basehp = {10,10,10,10,10};
+	int[] basehp = {180,300,420,540,660,660};
+	int[] debug_basehp = {10,10,10,10,10,10};
 	/// <summary>
 	/// Read once per frame of the 10-frame hit reaction, indexed by tim 0 to 9. A 1 shows the
 	/// normal tint and a 0 shows the bright flash.

@@ -98,7 +98,7 @@ public class Bonus : UnityEngine.MonoBehaviour {
 			// Shifts by half the extra size so the banner stays anchored while it shrinks.
 			sx = (int)(sx - ( size_x - base_size_x) / 2.0f);
 			sy = (int)(152  * DeviceInfo.ResolutionWidth);
-			sy = (int)(sy + ( size_y - base_size_y) / 2.0f);
+			sy = (int)(sy - ( size_y - base_size_y) / 2.0f);
 			break;
 
 		case 3:
@@ -214,7 +214,7 @@ public class BonusNumber : UnityEngine.MonoBehaviour
 		
 			// 消滅
 		case 1:
-			UnityEngine.Object.Destroy(numtex);
+			UnityEngine.Object.Destroy(numtex.gameObject);
 			UnityEngine.Object.Destroy(this.gameObject);
 			break;
 		}

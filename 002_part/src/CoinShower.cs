@@ -102,7 +102,7 @@ public class CoinShower : MonoBehaviour
 
     public virtual void OnDestroy()
     {
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     public virtual void Update()
@@ -200,7 +200,7 @@ public class CoinShower : MonoBehaviour
                 pos = new Vector3();
                 // Jackpots fire from the fixed side points and get a throw velocity; other showers
                 // fall from a random spot at the back.
-                if (jackpot_flg != 0)
+                if (jackpot_flg > 0)
                 {
                     pos = GetCoinPos();
                 }
@@ -227,7 +227,7 @@ public class CoinShower : MonoBehaviour
 
                 }
 
-                if (jackpot_flg != 0)
+                if (jackpot_flg > 0)
                 {
                     Vector3 spd = new Vector3(0, 0, -0.2f + UnityEngine.Random.value * 0.16f);
                     // Medals on the left side (x <= 0) are thrown right and vice versa, so both
@@ -274,7 +274,7 @@ public class CoinShower : MonoBehaviour
             {
                 StageManage.JackPotEnd();
             }
-            Destroy(jackpot_prefab);
+            Destroy(jackpot_prefab.gameObject);
             Destroy(gameObject);
         }
 

@@ -46,8 +46,8 @@ public class GetMedal : MonoBehaviour {
 	/// </summary>
 	public static void CreateItem()
 	{
-		int rank = (int)(Random.value * 5);
-		int index = (int)(Random.value * 5);
+		int rank = Random.Range( 0, 5 );
+		int index = Random.Range( 0, 5 );
 		Vector3 pos = new Vector3( (Random.value - 0.5f) * 3, 10 + Random.value * 2, 13 );
 		Quaternion rot = Quaternion.AngleAxis( 180, Vector3.up ) * Quaternion.AngleAxis( 270, Vector3.right );
 		Instantiate( CommonObject.GetPrizePrefab( rank, index ), pos, rot );

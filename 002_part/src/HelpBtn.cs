@@ -47,7 +47,7 @@ public class HelpBtn : MonoBehaviour {
 			// Main-game input comes back before the overlay is destroyed; with help still
 			// non-null, this step repeats each frame until it is gone.
 			ProjManage.SetGameInput() ;
-			Destroy(help) ;
+			Destroy(help.gameObject) ;
 		}//end if ;
 
 		if(Input.GetButtonDown ("Fire1")) {

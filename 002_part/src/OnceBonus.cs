@@ -143,7 +143,7 @@ public class OnceBonus : MonoBehaviour
     {
         int idx;
         idx =0;
-        idx = (int)(UnityEngine.Random.value * setnum);
+        idx = UnityEngine.Random.Range(0, setnum);
         int ret_idx;
         if (setontbl[idx] == 0)
         {
@@ -216,8 +216,8 @@ public class OnceBonus : MonoBehaviour
 
     public virtual void GetPrizePrefab()
     {
-        int rank = (int)(UnityEngine.Random.value * 5);
-        int index = (int)(UnityEngine.Random.value * 5);
+        int rank = UnityEngine.Random.Range(0, 5);
+        int index = UnityEngine.Random.Range(0, 5);
         int idx;
 		idx = 0;
         idx = GetSpace();

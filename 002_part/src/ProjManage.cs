@@ -4,11 +4,8 @@ using UnityEngine;
 [Serializable]
 public class ProjManage : MonoBehaviour
 {
-	/// <summary>
-	/// TitleInput and OptionInput share the value 1, so either check passes in both states.
-	/// </summary>
 	public static int	TitleInput = 1;
-	public static int 	OptionInput = 1;
+	public static int 	OptionInput = 4;
 	public static int 	HelpInput = 2;
 	public static int 	MoreInput = 3;
 	public static int 	canmakePayment = 1;
@@ -111,18 +108,15 @@ public class ProjManage : MonoBehaviour
 		else						 return 1;
 	}
 
-	/// <summary>
-	/// CheckHelpInput tests MoreInput and CheckMoreInput tests HelpInput.
-	/// </summary>
 	public static int CheckHelpInput()
 	{
-		if(inputstack != MoreInput) return 0;
+		if(inputstack != HelpInput) return 0;
 		else						return 1;
 	}
 	
 	public static int CheckMoreInput()
 	{
-		if(inputstack != HelpInput) return 0;
+		if(inputstack != MoreInput) return 0;
 		else						return 1;
 	}
 	

@@ -292,6 +292,11 @@ public class StoreWindow : MonoBehaviour
 			switch (push_btn)
 			{
 				case 0:
+					if (item1 != null)
+					{
+						item1.ClrBtn();
+						item1.SetEnable(0);
+					}
 					if (item2 != null)
 					{
 						item2.ClrBtn();

@@ -240,8 +240,7 @@ public class Tunami : MonoBehaviour {
 			case 5:
 				nami_colli = 0;
 				fever_sndtim = 0;
-				// A final fever goes to the coin-shower states 10 to 12. State 12 then jumps back
-				// to 6 with cam_tim already at 1.
+				// A final fever goes to the coin-shower states 10 to 12; state 12 ends the wave.
 				if ( final_fever == 1 ) {
 					state = 10;
 				}
@@ -289,7 +288,7 @@ public class Tunami : MonoBehaviour {
 				
 			case 12:
 				BattleManage.FeverTunamiEnd();
-				state = 6;
+				Destroy( gameObject );
 				break;
 		}
 	}

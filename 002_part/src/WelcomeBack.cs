@@ -15,7 +15,7 @@ public class WelcomeBack : MonoBehaviour
 	public void Start()
 	{
 		// Only one welcome screen may exist; open_flg is static, so it holds across scene loads.
-		if(open_flg){Destroy(gameObject);}
+		if(open_flg){Destroy(gameObject); return;}
 		help_flg = false;
 		gui_style = CommonObject.GetGUIStyle();
 		// Game input stays off until this screen is closed, and each close path turns it back on.
@@ -82,14 +82,14 @@ public class WelcomeBack : MonoBehaviour
 	{
 		if(help_flg){
 			if(!OnceHelp.On()){
-				if(help){Destroy(help);}
+				if(help){Destroy(help.gameObject);}
 				MedalSound.BgmStart();
 				Destroy(gameObject);
 				ProjManage.SetGameInput();
 				open_flg = false;
 			}
 		}else if(ButtonClick.CheckClick()) {
-			if(help){Destroy(help);}
+			if(help){Destroy(help.gameObject);}
 			Destroy(gameObject);
 			ProjManage.SetGameInput();
 			open_flg = false;
