@@ -54,10 +54,10 @@ public class PrizeCollectWindow : MonoBehaviour {
 
 			gui_style.alignment = TextAnchor.UpperLeft;
 			for ( int i = 0; i < name_en.Length; i++ ) {
-				string t = SelectText_Language( name_jp[i], name_en[i] ) + "  Lv." +
+				string row_text = SelectText_Language( name_jp[i], name_en[i] ) + "  Lv." +
 					PrizeManage.CheckPrizeEffectNum( i ) + " / " + PrizeManage.GetPrizeLevelMax();
 				GUI.Label( new Rect( row_x * DeviceInfo.ResolutionWidth, (row_y + i * row_h) * DeviceInfo.ResolutionHeight,
-					Screen.width, row_h * DeviceInfo.ResolutionHeight ), t, gui_style );
+					Screen.width, row_h * DeviceInfo.ResolutionHeight ), row_text, gui_style );
 			}
 
 			gui_style.alignment = TextAnchor.UpperCenter;

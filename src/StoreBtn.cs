@@ -132,10 +132,10 @@ public class StoreBtn : MonoBehaviour {
 
 			//生成して
 			Vector3 pos = new Vector3(0,0,0) ;
-			StoreWindow s = null ;
+			StoreWindow window = null ;
 			// A new window is instantiated on every press; nothing here prevents duplicates.
-			s = (StoreWindow)Instantiate(StoreWin, pos, Quaternion.identity) ;
-			s.gameObject.SetActive(true) ;
+			window = (StoreWindow)Instantiate(StoreWin, pos, Quaternion.identity) ;
+			window.gameObject.SetActive(true) ;
 
 		}//end if
 	}
