@@ -49,20 +49,19 @@ public class BattleManage : UnityEngine.MonoBehaviour
         BattleBack back = null;
         // Restores the audio, popup and background needed for the saved state before Update
         // resumes it.
-        var state276 = state;
-        if (state276 == 2)
+        if (state == 2)
         {
             MedalSound.FeverBGMReq();
             BattlePopup.Winner();
             UnityEngine.Debug.Log("god win");
         }
-        else if (state276 == 3 || state276 == 6)
+        else if (state == 3 || state == 6)
         {
         }
-        else if (state276 == 4 || state276 == 5)
+        else if (state == 4 || state == 5)
         {
             MedalSound.FeverBGMReq();
-            back = (BattleBack)(((BattleBack)this.gameObject.GetComponent(typeof(BattleBack))));
+            back = (BattleBack)this.gameObject.GetComponent(typeof(BattleBack));
             back.fever_flg = 1;
             // A wave that was running when the save was taken is treated as finished. TunamiProg
             // then counts it and starts the next one instead of waiting for the end call.
@@ -71,9 +70,9 @@ public class BattleManage : UnityEngine.MonoBehaviour
                 tunami_state = 2;
             }
         }
-        else if (state276 == 7)
+        else if (state == 7)
         {
-            back = (BattleBack)(((BattleBack)this.gameObject.GetComponent(typeof(BattleBack))));
+            back = (BattleBack)this.gameObject.GetComponent(typeof(BattleBack));
             back.GodRevive();
         }
         // An unknown state falls to 9, which spawns the next enemy and goes back to 1.
@@ -86,13 +85,12 @@ public class BattleManage : UnityEngine.MonoBehaviour
     public virtual void Update()
     {
         BattleBack back = null;
-        var state278 = state;
-        if (state278 == 0)
+        if (state == 0)
         {
             this.EnemyMake();
             ++state;
         }
-        else if (state278 == 1)
+        else if (state == 1)
         {
             // EnemyObj is set to null by Dead().
             if (myObj.EnemyObj == null)
@@ -103,7 +101,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
                 ++state;
             }
         }
-        else if (state278 == 2)
+        else if (state == 2)
         {
             if (BattlePopup.CheckEnd_Winner() != 0)
             {
@@ -111,7 +109,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
                 ++state;
             }
         }
-        else if (state278 == 3)
+        else if (state == 3)
         {
             wait_tim += UnityEngine.Time.deltaTime;
             // This is the same test as wait_tim >= 2, counted in seconds of frame time.
@@ -121,7 +119,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
                 ++state;
             }
         }
-        else if (state278 == 4)
+        else if (state == 4)
         {
             // With no CoinShower instance left, the jackpot is considered over.
             if (this.IsCoinShower())
@@ -137,7 +135,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
             // jackpot ends.
             this.TunamiProg();
         }
-        else if (state278 == 5)
+        else if (state == 5)
         {
             if (tunami_end == 1)
             {
@@ -164,27 +162,27 @@ public class BattleManage : UnityEngine.MonoBehaviour
             }
             this.TunamiProg();
         }
-        else if (state278 == 6)
+        else if (state == 6)
         {
             wait_tim += UnityEngine.Time.deltaTime;
             if (!(wait_tim < 8.0f))
             {
                 MedalSound.BGMReq();
-                back = (BattleBack)(((BattleBack)this.gameObject.GetComponent(typeof(BattleBack))));
+                back = (BattleBack)this.gameObject.GetComponent(typeof(BattleBack));
                 back.GodRevive();
                 ++state;
             }
         }
-        else if (state278 == 7)
+        else if (state == 7)
         {
-            back = (BattleBack)(((BattleBack)this.gameObject.GetComponent(typeof(BattleBack))));
+            back = (BattleBack)this.gameObject.GetComponent(typeof(BattleBack));
             if (back.CheckEndGodRevive() != 0)
             {
                 wait_tim = 0;
                 ++state;
             }
         }
-        else if (state278 == 8)
+        else if (state == 8)
         {
             wait_tim += UnityEngine.Time.deltaTime;
             if (!(wait_tim < 2.0f))
@@ -192,7 +190,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
                 ++state;
             }
         }
-        else if (state278 == 9)
+        else if (state == 9)
         {
             Exp.PoolRelease();
             this.EnemyMake2();
@@ -227,7 +225,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
     }
     public virtual void EnemyMake2()
     {
-        BattleBack back = (BattleBack)(((BattleBack)this.gameObject.GetComponent(typeof(BattleBack))));
+        BattleBack back = (BattleBack)this.gameObject.GetComponent(typeof(BattleBack));
         back.fever_flg = 0;
         UnityEngine.Vector3 pos = new UnityEngine.Vector3(0, 0, 0);
         EnemyObj = (BattleEnemy)UnityEngine.Object.Instantiate(myObj.enemy_prefab, pos, UnityEngine.Quaternion.identity);
@@ -283,7 +281,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
             BattlePopup.GodSlayerStart();
         }
         PeopleManage.AllDelete();
-        back = (BattleBack)(((BattleBack)this.gameObject.GetComponent(typeof(BattleBack))));
+        back = (BattleBack)this.gameObject.GetComponent(typeof(BattleBack));
         back.fever_flg = 1;
         // Each fever starts its wave sequence from the first wave.
         tunami_state = 0;
@@ -292,8 +290,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
     }
     public virtual void TunamiProg()
     {
-        var state282 = tunami_state;
-        if (state282 == 0)
+        if (tunami_state == 0)
         {
             // Starts a wave. The argument is 1 only for the last wave (count = table − 1), and
             // never while a super jackpot is pending. For example, with 3 waves the waves run 0,
@@ -309,10 +306,10 @@ public class BattleManage : UnityEngine.MonoBehaviour
             }
             ++tunami_state;
         }
-        else if (state282 == 1)
+        else if (tunami_state == 1)
         {
         }
-        else if (state282 == 2)
+        else if (tunami_state == 2)
         {
             ++tunami_cnt;
             tunami_state = 0;
@@ -327,7 +324,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
                 tunami_state = 3;
             }
         }
-        else if (state282 == 3)
+        else if (tunami_state == 3)
         {
             tunami_end = 1;
         }
@@ -374,7 +371,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
     }
     public static void Dead()
     {
-        myObj.EnemyObj = (BattleEnemy)null;
+        myObj.EnemyObj = null;
         EnemyDeadCount += 1;
         EnemyDead = 1;
     }

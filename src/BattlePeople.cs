@@ -131,23 +131,22 @@ public class BattlePeople : UnityEngine.MonoBehaviour
     /// </summary>
     public virtual void FixedUpdate()
     {
-        var state290 = state;
-        if (state290 == 0)
+        if (state == 0)
         {
         }
-        else if (state290 == 1)
+        else if (state == 1)
         {
             this.TypeMove();
         }
-        else if (state290 == 2)
+        else if (state == 2)
         {
             this.AtkEff();
         }
-        else if (state290 == 10)
+        else if (state == 10)
         {
             this.Dead();
         }
-        else if (state290 == 11)
+        else if (state == 11)
         {
             UnityEngine.Object.Destroy(this.gameObject);
         }
@@ -156,8 +155,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
     }
     public virtual void TypeMove()
     {
-        var type = people_type;
-        if (type == 4)
+        if (people_type == 4)
         {
             this.HeroAtk();
         }
@@ -192,16 +190,15 @@ public class BattlePeople : UnityEngine.MonoBehaviour
             }
             else
             {
-                var state292 = people_type;
-                if (state292 == 1)
+                if (people_type == 1)
                 {
                     MedalSound.SoldierAttackSe();
                 }
-                else if (state292 == 2)
+                else if (people_type == 2)
                 {
                     MedalSound.KnightAttackSe();
                 }
-                else if (state292 == 3)
+                else if (people_type == 3)
                 {
                     MedalSound.BishopAttackSe();
                 }
@@ -232,12 +229,11 @@ public class BattlePeople : UnityEngine.MonoBehaviour
     }
     public virtual void Walk2()
     {
-        var state296 = substate;
-        if (state296 == 0)
+        if (substate == 0)
         {
             return;
         }
-        else if (state296 == 1)
+        else if (substate == 1)
         {
         }
     }
@@ -251,8 +247,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
         // below.
         sx += vec_x;
         sy += vec_y;
-        var state297 = substate;
-        if (state297 == 0)
+        if (substate == 0)
         {
             UnityEngine.Debug.Log(sx);
             vec_x = 0;
@@ -261,7 +256,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
             vec_y = 2 * DeviceInfo.ResolutionWidth;
             ++substate;
         }
-        else if (state297 == 1)
+        else if (substate == 1)
         {
             // Each step closes 1/5 of the remaining gap, so a gap of 100 becomes 80, then 64. The
             // step ends within 1 pixel of the line.
@@ -277,7 +272,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
                 vec_y = -1.8f;
             }
         }
-        else if (state297 == 2)
+        else if (substate == 2)
         {
             vec_y = 0;
             anmtim = 1;
@@ -292,7 +287,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
                 ++substate;
             }
         }
-        else if (state297 == 3)
+        else if (substate == 3)
         {
             anmtim = 2;
             // Dashes 15 scaled pixels per step and snaps to ax_n once it reaches it.
@@ -307,7 +302,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
                 ++substate;
             }
         }
-        else if (state297 == 4)
+        else if (substate == 4)
         {
             anmtim = 3;
             tim++;
@@ -319,7 +314,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
                 ++substate;
             }
         }
-        else if (state297 == 5)
+        else if (substate == 5)
         {
             // Accelerates away each step. The unit is removed once it leaves the screen.
             vec_x -= 0.25f;
@@ -360,20 +355,19 @@ public class BattlePeople : UnityEngine.MonoBehaviour
     {
         people_type = t;
         no = n;
-        var state300 = people_type;
-        if (state300 == 1)
+        if (people_type == 1)
         {
             this.SetSoldier();
         }
-        else if (state300 == 2)
+        else if (people_type == 2)
         {
             this.SetNight();
         }
-        else if (state300 == 3)
+        else if (people_type == 3)
         {
             this.SetBishop();
         }
-        else if (state300 == 4)
+        else if (people_type == 4)
         {
             this.SetHero();
         }
@@ -490,25 +484,24 @@ public class BattlePeople : UnityEngine.MonoBehaviour
     }
     public virtual void TypeAnm()
     {
-        var type = people_type;
         // Type 0 uses the soldier frames.
-        if (type == 0)
+        if (people_type == 0)
         {
             this.SoldierAnm();
         }
-        else if (type == 1)
+        else if (people_type == 1)
         {
             this.SoldierAnm();
         }
-        else if (type == 2)
+        else if (people_type == 2)
         {
             this.NightAnm();
         }
-        else if (type == 3)
+        else if (people_type == 3)
         {
             this.BishopAnm();
         }
-        else if (type == 4)
+        else if (people_type == 4)
         {
             this.HeroAnm();
         }
