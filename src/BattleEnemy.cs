@@ -66,14 +66,14 @@ public class BattleEnemy : MonoBehaviour {
 	float[] aporon_anm1 =  	{0,0,0.25f,0.25f};
 	float[] aporon_anm2 =  	{0.25f,0,0.25f,0.25f};
 	float[] aporon_anm3 =  	{0.5f,0,0.25f,0.25f};
-	float[] uv_anm1 =  	{0,0.75f,0.25f,0.25f};
-	float[] uv_anm2 =  	{0.25f,0.75f,0.25f,0.25f};
-	float[] uv_anm3 =  	{0.5f,0.75f,0.25f,0.25f};
+	float[] raijin_anm1 =  	{0,0.75f,0.25f,0.25f};
+	float[] raijin_anm2 =  	{0.25f,0.75f,0.25f,0.25f};
+	float[] raijin_anm3 =  	{0.5f,0.75f,0.25f,0.25f};
 	
 	// Use this for initialization
 	
 	public virtual void  Awake (){
-		sx = (int)Screen.width / 2;
+		sx = Screen.width / 2;
 		// Centres the sprite horizontally, offset by 32 scaled pixels. base_x keeps this position
 		// so shakes can return to it.
 		sx = (int)(sx - 32 *DeviceInfo.ResolutionWidth);
@@ -513,10 +513,10 @@ public class BattleEnemy : MonoBehaviour {
 	
 	public virtual void SetRaijin (){
 
-		uv_x = uv_anm1[0];
-		uv_y = uv_anm1[1];
-		uv_sizex = uv_anm1[2];
-		uv_sizey = uv_anm1[3];
+		uv_x = raijin_anm1[0];
+		uv_y = raijin_anm1[1];
+		uv_sizex = raijin_anm1[2];
+		uv_sizey = raijin_anm1[3];
 		size_x = 128;
 		size_y = 128;
 		size_x = (int)(size_x * DeviceInfo.ResolutionWidth);
@@ -526,21 +526,21 @@ public class BattleEnemy : MonoBehaviour {
 	public virtual void Raijin_AnmChange (){
 
 		if(hp <= (hpmax / 10 * 2)){
-			uv_x = uv_anm3[0];
-			uv_y = uv_anm3[1];
-			uv_sizex = uv_anm3[2];
-			uv_sizey = uv_anm3[3];
+			uv_x = raijin_anm3[0];
+			uv_y = raijin_anm3[1];
+			uv_sizex = raijin_anm3[2];
+			uv_sizey = raijin_anm3[3];
 			ShortBreathedExe();
 		}else if(hp <= (hpmax / 10 * 7)){
-			uv_x = uv_anm2[0];
-			uv_y = uv_anm2[1];
-			uv_sizex = uv_anm2[2];
-			uv_sizey = uv_anm2[3];
+			uv_x = raijin_anm2[0];
+			uv_y = raijin_anm2[1];
+			uv_sizex = raijin_anm2[2];
+			uv_sizey = raijin_anm2[3];
 		}else{
-			uv_x = uv_anm1[0];
-			uv_y = uv_anm1[1];
-			uv_sizex = uv_anm1[2];
-			uv_sizey = uv_anm1[3];
+			uv_x = raijin_anm1[0];
+			uv_y = raijin_anm1[1];
+			uv_sizex = raijin_anm1[2];
+			uv_sizey = raijin_anm1[3];
 			LaughExe();
 		}
 	}

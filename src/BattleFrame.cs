@@ -41,7 +41,7 @@ public class BattleFrame : MonoBehaviour {
 		size_x = (int)(size_x * DeviceInfo.ResolutionWidth);
 		size_y = (int)(size_y * DeviceInfo.ResolutionHeight);
 		
-		sx = (int)Screen.width/2;
+		sx = Screen.width/2;
 		// Centres the frame horizontally using its scaled width.
 		sx = (int)(sx - size_x/2.0f);
 		
