@@ -56,12 +56,12 @@ public class Tunami : MonoBehaviour {
 		cam_tim = 0;
 		
 		// tunami pos
-		Camera[] ary = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
+		Camera[] cameras = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
 		// Only the x and y of the last camera found are kept. Shake and CameraStop jitter and
 		// reset around this point.
-		foreach ( Camera ca in ary ) {
-			cam_pos.x = ca.transform.position.x;
-			cam_pos.y = ca.transform.position.y;
+		foreach ( Camera cam in cameras ) {
+			cam_pos.x = cam.transform.position.x;
+			cam_pos.y = cam.transform.position.y;
 		}
 		// The wave starts 10 units further along z than where it was placed.
 		float posz = transform.position.z + 10;
@@ -294,18 +294,18 @@ public class Tunami : MonoBehaviour {
 	}
 	
 	public virtual void Shake () {
-		Camera[] ary = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
-		foreach ( Camera ca in ary ) {
+		Camera[] cameras = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
+		foreach ( Camera cam in cameras ) {
 			// plus
 			float posx = cam_pos.x + (UnityEngine.Random.value-0.5f) * cam_shake;
-			Vector3 ch_pos = ca.transform.position;
+			Vector3 ch_pos = cam.transform.position;
 			ch_pos.x = posx;
-			ca.transform.position = ch_pos;
+			cam.transform.position = ch_pos;
 			
 			float posy = cam_pos.y + (UnityEngine.Random.value-0.5f) * cam_shake;
-			ch_pos = ca.transform.position;
+			ch_pos = cam.transform.position;
 			ch_pos.y = posy;
-			ca.transform.position = ch_pos;
+			cam.transform.position = ch_pos;
 		}
 		// Shake amplitude grows by 0.001 per call and stops at 0.2, which takes about 200 calls.
 		cam_shake += 0.001f;
@@ -319,25 +319,25 @@ public class Tunami : MonoBehaviour {
 		// Every clip plays at half speed.
 		Animation anime = (Animation)gameObject.GetComponent( typeof(Animation) );
 		anime.Play();
-		foreach( AnimationState state in anime ) {
-			state.speed = 0.5f;
+		foreach( AnimationState anm_state in anime ) {
+			anm_state.speed = 0.5f;
 		}
 		
 		MedalSound.Tunami2();
 	}
 	
 	public virtual void CameraStop () {
-		Camera[] ary = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
-		foreach ( Camera ca in ary ) {
+		Camera[] cameras = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
+		foreach ( Camera cam in cameras ) {
 			float posx = cam_pos.x;
-			Vector3 ch_pos = ca.transform.position;
+			Vector3 ch_pos = cam.transform.position;
 			ch_pos.x = posx;
-			ca.transform.position = ch_pos;
+			cam.transform.position = ch_pos;
 			
 			float posy = cam_pos.y;
-			ch_pos = ca.transform.position;
+			ch_pos = cam.transform.position;
 			ch_pos.y = posy;
-			ca.transform.position = ch_pos;
+			cam.transform.position = ch_pos;
 		}
 	}
 	
@@ -347,20 +347,19 @@ public class Tunami : MonoBehaviour {
 			cam_tim = 1.0f;
 		}
 		
-		Camera[] ary = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
-		foreach ( Camera ca in ary ) {
+		Camera[] cameras = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
+		foreach ( Camera cam in cameras ) {
 			// These tangents bend the path between the two poses. cam_nextrot is never assigned
 			// here, so the pitch lerps from 22 down to 0.
 			var sitg = new Vector3(0, -1.0f, -0.5f);
 			var eitg = new Vector3(0, 1.0f, 0.5f);
 			var cam_movpos = Util.SmoothHermite (cam_orgpos, sitg, cam_nextpos, eitg, cam_tim);
-			ca.transform.position = cam_movpos;
+			cam.transform.position = cam_movpos;
 			
 			float rotx = Mathf.Lerp( cam_orgrot, cam_nextrot, cam_tim );
-			float crotx = rotx;
-			Vector3 crot = ca.transform.eulerAngles;
-			crot.x = crotx;
-			ca.transform.eulerAngles = crot;
+			Vector3 crot = cam.transform.eulerAngles;
+			crot.x = rotx;
+			cam.transform.eulerAngles = crot;
 		}
 	}
 	
@@ -370,18 +369,17 @@ public class Tunami : MonoBehaviour {
 			cam_tim = 1.0f;
 		}
 		
-		Camera[] ary = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
-		foreach ( Camera ca in ary ) {
+		Camera[] cameras = (Camera[])GameObject.FindObjectsOfType(typeof(Camera));
+		foreach ( Camera cam in cameras ) {
 			var sitg = new Vector3(0, -1.0f, 0.5f);
 			var eitg = new Vector3(0, 1.0f, -0.5f);
 			var cam_movpos = Util.SmoothHermite (cam_nextpos, sitg, cam_orgpos, eitg, cam_tim);
-			ca.transform.position = cam_movpos;
+			cam.transform.position = cam_movpos;
 			
 			float rotx = Mathf.Lerp( cam_nextrot, cam_orgrot, cam_tim );
-			float crotx = rotx;
-			Vector3 crot = ca.transform.eulerAngles;
-			crot.x = crotx;
-			ca.transform.eulerAngles = crot;
+			Vector3 crot = cam.transform.eulerAngles;
+			crot.x = rotx;
+			cam.transform.eulerAngles = crot;
 		}
 	}
 	
