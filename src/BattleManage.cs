@@ -122,7 +122,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
         else if (state == 4)
         {
             // With no CoinShower instance left, the jackpot is considered over.
-            if (this.IsCoinShower())
+            if (this.NoCoinShower())
             {
                 StageManage.jackpot_end = 1;
             }
@@ -339,7 +339,7 @@ public class BattleManage : UnityEngine.MonoBehaviour
         UnityEngine.Vector3 pos = new UnityEngine.Vector3(0, 8, 12);
         UnityEngine.Object.Instantiate(orb_prefab, pos, UnityEngine.Quaternion.identity);
     }
-    public virtual bool IsCoinShower()
+    public virtual bool NoCoinShower()
     {
         if (CoinShower.Instance == null)
         {
