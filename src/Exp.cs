@@ -137,14 +137,14 @@ public class Exp : MonoBehaviour {
 				}
 			case 1:
 				{
-					PopUpManage2.CreatePopUp( 12 );
-					PopUpManage2.CreatePopUp( 11 );
+					PopUpManage2.CreatePopUp( (int)ePopUp.POWER_OB_COIN );
+					PopUpManage2.CreatePopUp( (int)ePopUp.MEDAL_UP );
 					StateSystem.AddCoinMax();
 					break;
 				}
 			case 2:
 				{
-					PopUpManage2.CreatePopUp( 10 );
+					PopUpManage2.CreatePopUp( (int)ePopUp.PRIZE_GIFT );
 					MedalSound.BonusPrizeGet();
 					for ( int i = 0; i < PrizeManage.GetCreateGiftNum(); i ++ ) {
 						GetMedal.CreateItem();
@@ -278,7 +278,7 @@ public class Exp : MonoBehaviour {
 	
 	public virtual void LevelUp () {
 		MedalSound.LevelUp();
-		PopUpManage2.CreatePopUp(3);
+		PopUpManage2.CreatePopUp((int)ePopUp.LEVEL_UP);
 		level ++;
 		if ( level >= level_max ) {
 			level = level_max;

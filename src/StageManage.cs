@@ -97,7 +97,7 @@ public class StageManage : MonoBehaviour
         allmedal = medals.Length;
 
         MedalSound.PowerOfSea();
-        PopUpManage2.CreatePopUp(7);
+        PopUpManage2.CreatePopUp((int)ePopUp.POWER_OF_SEA);
 
         // During fever the wave is queued back instead of played, though its sound and popup have
         // already fired.

@@ -61,7 +61,7 @@ public partial class Wall : MonoBehaviour {
 	public static void SetWall()
 	{
 		MedalSound.PowerOfTheEarth();
-		PopUpManage2.CreatePopUp( 5 );
+		PopUpManage2.CreatePopUp( (int)ePopUp.POWER_OF_EARTH );
 		wall_flag = true;
 		// Time adds up on repeated calls; for example GetWallTime() of 2 adds 11*2+5 = 27 seconds
 		// to what remains.
