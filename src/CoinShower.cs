@@ -46,7 +46,7 @@ public class CoinShower : MonoBehaviour
     float se_wait = 0.0f;
 
     public NumberTex jackpot_num;
-    NumberTex jackpot_prefab;
+    NumberTex jackpot_counter;
     int jack_countup = 0;
 
     float wait = 0.0f;
@@ -84,15 +84,15 @@ public class CoinShower : MonoBehaviour
         RatePointTblMake();
 
         Vector3 posi = new Vector3(0, 0, 0);
-        jackpot_prefab =
+        jackpot_counter =
             (NumberTex)Instantiate(jackpot_num, posi, Quaternion.identity);
-        jackpot_prefab.FirstInit(4, 0);
-        jackpot_prefab.SetPutFlg(0);
-        jackpot_prefab.SetNumSize(0.75f); ;
+        jackpot_counter.FirstInit(4, 0);
+        jackpot_counter.SetPutFlg(0);
+        jackpot_counter.SetNumSize(0.75f); ;
 
         // Centres the counter horizontally, 60 scaled units left of the screen middle and 28
         // scaled units from the top.
-        jackpot_prefab.SetPosition((int)(Screen.width / 2f - 60 * DeviceInfo.ResolutionWidth), (int)(28 * DeviceInfo.ResolutionHeight));
+        jackpot_counter.SetPosition((int)(Screen.width / 2f - 60 * DeviceInfo.ResolutionWidth), (int)(28 * DeviceInfo.ResolutionHeight));
     }
 
     public virtual void Start()
@@ -116,7 +116,7 @@ public class CoinShower : MonoBehaviour
                 break;
             case 1:
 
-                jackpot_prefab.SetPutFlg(1);
+                jackpot_counter.SetPutFlg(1);
                 // Counts up at about 500 per second; the int cast drops the fraction every frame,
                 // so at very high frame rates the step can round to 0 and the count stalls.
                 jack_countup += (int)(500 * Time.deltaTime);
@@ -127,7 +127,7 @@ public class CoinShower : MonoBehaviour
                     state++;
                 }
 
-                jackpot_prefab.SetNumber(jack_countup);
+                jackpot_counter.SetNumber(jack_countup);
 
                 break;
             case 2:
@@ -209,20 +209,20 @@ public class CoinShower : MonoBehaviour
                     pos = GetCoinPosBack();
                 }
 
-                Item_Medal ins = null;
+                Item_Medal medal = null;
                 switch (icon_level)
                 {
                     case 0:
-                        ins = (Item_Medal)Instantiate(medal_porn, pos, Quaternion.identity);
+                        medal = (Item_Medal)Instantiate(medal_porn, pos, Quaternion.identity);
                         break;
                     case 1:
-                        ins = (Item_Medal)Instantiate(medal_knight, pos, Quaternion.identity);
+                        medal = (Item_Medal)Instantiate(medal_knight, pos, Quaternion.identity);
                         break;
                     case 2:
-                        ins = (Item_Medal)Instantiate(medal_bishop, pos, Quaternion.identity);
+                        medal = (Item_Medal)Instantiate(medal_bishop, pos, Quaternion.identity);
                         break;
                     case 3:
-                        ins = (Item_Medal)Instantiate(medal_hero, pos, Quaternion.identity);
+                        medal = (Item_Medal)Instantiate(medal_hero, pos, Quaternion.identity);
                         break;
 
                 }
@@ -235,7 +235,7 @@ public class CoinShower : MonoBehaviour
                     if (pos.x <= 0) { spd.x = 0.05f + UnityEngine.Random.value * 0.12f; }
                     else { spd.x = -0.05f - UnityEngine.Random.value * 0.12f; }
 
-                    ins.MedalShower(spd);
+                    medal.MedalShower(spd);
                 }
 
 
@@ -248,20 +248,20 @@ public class CoinShower : MonoBehaviour
         {
             if (ProjManage.CheckMainGameInput() != 0)
             {
-                jackpot_prefab.SetPutFlg(1);
+                jackpot_counter.SetPutFlg(1);
             }
             else
             {
-                jackpot_prefab.SetPutFlg(0);
+                jackpot_counter.SetPutFlg(0);
             }
 
             if (rateflg == 1)
             {
-                jackpot_prefab.SetNumber(medal_ratemax - medal_sumrate);
+                jackpot_counter.SetNumber(medal_ratemax - medal_sumrate);
             }
             else
             {
-                jackpot_prefab.SetNumber(medal_shower);
+                jackpot_counter.SetNumber(medal_shower);
             }
 
         }
@@ -274,7 +274,7 @@ public class CoinShower : MonoBehaviour
             {
                 StageManage.JackPotEnd();
             }
-            Destroy(jackpot_prefab.gameObject);
+            Destroy(jackpot_counter.gameObject);
             Destroy(gameObject);
         }
 
@@ -349,15 +349,15 @@ public class CoinShower : MonoBehaviour
     {
         int idx;
         idx = 0;
-        float siz = 0;
-        int rupnt = table.Length / 2;
-        float ran = UnityEngine.Random.value * 100;
+        float weight_sum = 0;
+        int pair_num = table.Length / 2;
+        float roll = UnityEngine.Random.value * 100;
 
         {
-            for (int j = 0; j < rupnt; j++)
+            for (int j = 0; j < pair_num; j++)
             {
-                siz += table[j * 2 + 1];
-                if (siz >= ran)
+                weight_sum += table[j * 2 + 1];
+                if (weight_sum >= roll)
                 {
                     idx = (int)table[j * 2];
                     break;
