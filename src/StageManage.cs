@@ -162,11 +162,11 @@ public class StageManage : MonoBehaviour
         {
             if (tunami_prog[i])
             {
-                int tmp_ent = tunami_prog[i].TunamiColliCheck(z);
+                int hit = tunami_prog[i].TunamiColliCheck(z);
 
-                if (tmp_ent != 0)
+                if (hit != 0)
                 {
-                    return tmp_ent;
+                    return hit;
                 }
             }
         }
@@ -200,10 +200,10 @@ public class StageManage : MonoBehaviour
     {
         Vector3 pos;
         pos = new Vector3();
-        CoinShower co = null;
-        co = (CoinShower)Instantiate(myObj.coinshower_pre, pos, Quaternion.identity);
-        co.gameObject.SetActive(true);
-        co.SetTableType(val);
+        CoinShower shower = null;
+        shower = (CoinShower)Instantiate(myObj.coinshower_pre, pos, Quaternion.identity);
+        shower.gameObject.SetActive(true);
+        shower.SetTableType(val);
     }
 
     public static void JackPot(int num)
@@ -211,13 +211,13 @@ public class StageManage : MonoBehaviour
         jackpot_end = 0;
         Vector3 pos;
         pos = new Vector3();
-        CoinShower co = null;
-        co = (CoinShower)Instantiate(myObj.coinshower_pre, pos, Quaternion.identity);
-        co.gameObject.SetActive(true);
+        CoinShower shower = null;
+        shower = (CoinShower)Instantiate(myObj.coinshower_pre, pos, Quaternion.identity);
+        shower.gameObject.SetActive(true);
         // Jackpots use the fever table with its point budget, where medal count and budget are the
         // same number.
-        co.SetTableType(4);
-        co.SetJackPot(num, num);
+        shower.SetTableType(4);
+        shower.SetJackPot(num, num);
     }
 
     public static void SuperJackPot(int num)
@@ -225,11 +225,11 @@ public class StageManage : MonoBehaviour
         jackpot_end = 0;
         Vector3 pos;
         pos = new Vector3();
-        CoinShower co = null;
-        co = (CoinShower)Instantiate(myObj.coinshower_pre, pos, Quaternion.identity);
-        co.gameObject.SetActive(true);
-        co.SetTableType(4);
-        co.SetSuperJackPot(num, num);
+        CoinShower shower = null;
+        shower = (CoinShower)Instantiate(myObj.coinshower_pre, pos, Quaternion.identity);
+        shower.gameObject.SetActive(true);
+        shower.SetTableType(4);
+        shower.SetSuperJackPot(num, num);
     }
 
 
