@@ -10,7 +10,7 @@ using Array = UnityScript.Lang.Array;
 [Serializable]
 public class OnceBonus : MonoBehaviour
 {
-    Transform obj;
+    Transform placed;
 
     public Transform exp1;
     public Transform exp2;
@@ -123,7 +123,7 @@ public class OnceBonus : MonoBehaviour
             }
 
             // Six items go onto seven slots, so each GetSpace call still finds a free one.
-            GetPrizePrefab();
+            SetPrize();
             SetExMedal();
 
             SetMedalBonus();
@@ -175,15 +175,15 @@ public class OnceBonus : MonoBehaviour
         setontbl[idx] = 1;
         Vector3 pos = GetTblPos(idx);
         pos = GetRandomPos(pos);
-        obj = (Transform)Instantiate(exp1, pos, Quaternion.identity);
-        Rot(obj);
+        placed = (Transform)Instantiate(exp1, pos, Quaternion.identity);
+        Rot(placed);
 
         idx = GetSpace();
         setontbl[idx] = 1;
         pos = GetTblPos(idx);
         pos = GetRandomPos(pos);
-        obj = (Transform)Instantiate(exp2, pos, Quaternion.identity);
-        Rot(obj);
+        placed = (Transform)Instantiate(exp2, pos, Quaternion.identity);
+        Rot(placed);
     }
 
     public virtual void SetMedalBonus()
@@ -195,26 +195,26 @@ public class OnceBonus : MonoBehaviour
         setontbl[idx] = 1;
         Vector3 pos = GetTblPos(idx);
         // This first medal skips GetRandomPos.
-        obj = (Transform)Instantiate(medal1, pos, Quaternion.identity);
-        Rot(obj);
+        placed = (Transform)Instantiate(medal1, pos, Quaternion.identity);
+        Rot(placed);
 
         idx = GetSpace();
         setontbl[idx] = 1;
         pos = GetTblPos(idx);
         pos = GetRandomPos(pos);
-        obj = (Transform)Instantiate(medal2, pos, Quaternion.identity);
-        Rot(obj);
+        placed = (Transform)Instantiate(medal2, pos, Quaternion.identity);
+        Rot(placed);
 
         idx = GetSpace();
         setontbl[idx] = 1;
         pos = GetTblPos(idx);
         pos = GetRandomPos(pos);
-        obj = (Transform)Instantiate(medal2, pos, Quaternion.identity);
-        Rot(obj);
+        placed = (Transform)Instantiate(medal2, pos, Quaternion.identity);
+        Rot(placed);
     }
 
 
-    public virtual void GetPrizePrefab()
+    public virtual void SetPrize()
     {
         int rank = UnityEngine.Random.Range(0, 5);
         int index = UnityEngine.Random.Range(0, 5);
@@ -226,17 +226,17 @@ public class OnceBonus : MonoBehaviour
         // Prizes are placed higher than the 0.5 default height.
         pos.y = 1.5f;
         pos = GetRandomPos(pos);
-        obj = (Transform)Instantiate(CommonObject.GetPrizePrefab(rank, index), pos, Quaternion.identity);
-        Rot(obj);
+        placed = (Transform)Instantiate(CommonObject.GetPrizePrefab(rank, index), pos, Quaternion.identity);
+        Rot(placed);
     }
 
     /// <summary>
     /// Tips the item 270 degrees about x, then turns it 180 degrees about y in world space.
     /// </summary>
-    public virtual void Rot(Transform pre)
+    public virtual void Rot(Transform item)
     {
-        pre.rotation = Quaternion.AngleAxis(270, Vector3.right);
-        pre.rotation = Quaternion.AngleAxis(180, Vector3.up) * pre.rotation;
+        item.rotation = Quaternion.AngleAxis(270, Vector3.right);
+        item.rotation = Quaternion.AngleAxis(180, Vector3.up) * item.rotation;
     }
 
     /// <summary>
