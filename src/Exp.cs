@@ -88,7 +88,7 @@ public class Exp : MonoBehaviour {
 		if ( Event.current.type == EventType.Repaint ) {
 			if ( ProjManage.CheckMainGameInput() != 0 ) {
 				expStyle.alignment = TextAnchor.UpperLeft;
-				string t = "Exp." + exp + " / " + exp_max + " " +exp_poolflg;
+				string label = "Exp." + exp + " / " + exp_max + " " +exp_poolflg;
 				float height = 18 * DeviceInfo.ResolutionHeight;
 				float width = 128 * DeviceInfo.ResolutionWidth;
 				float barheight = 16 * DeviceInfo.ResolutionWidth;
@@ -97,8 +97,8 @@ public class Exp : MonoBehaviour {
 				float exp_pos = ( Screen.width / 2.0f ) - ( width / 2.0f );
 				
 				height = 99 * DeviceInfo.ResolutionHeight;
-				t = "Lv." + level;
-				GUI.Label(new Rect(exp_pos, height + 1.5f * DeviceInfo.ResolutionHeight, width, barheight), t, expStyle );
+				label = "Lv." + level;
+				GUI.Label(new Rect(exp_pos, height + 1.5f * DeviceInfo.ResolutionHeight, width, barheight), label, expStyle );
 			}
 		}
 	}
@@ -128,8 +128,8 @@ public class Exp : MonoBehaviour {
 	public virtual void LevelUpBonus () {
 		icon_idx ++;
 		// Bonuses cycle every 5 levels: wave, coin-max increase, gifts, wall, rapid fire.
-		int rand = icon_idx%bonus_max;
-		switch ( rand ) {
+		int bonus_no = icon_idx%bonus_max;
+		switch ( bonus_no ) {
 			case 0:
 				{
 					StageManage.TunamiPlay();

@@ -91,32 +91,32 @@ public class NumberTex : MonoBehaviour
 		for(;i<num_keta;i++) ketabase *= 10;
 		for(i=0 ; i < num_keta ; i++) numarray[i] = 0;
 		
-		int spnum;
-		spnum = num;
+		int rest;
+		rest = num;
 		
-		int flg;
-		flg = num_zero;
+		int skip_zero;
+		skip_zero = num_zero;
 		
 		int addr;
 		addr = 0;
 		
 		num_ketaput = 0;
 		i=0;
-		for(; i < num_keta ; spnum %= ketabase, ketabase /=10 , i++)
+		for(; i < num_keta ; rest %= ketabase, ketabase /=10 , i++)
 		{			
 			// The leading digit takes the whole quotient, so values wider than num_keta give that
 			// slot a value above 9.
-			numarray[addr] = spnum / ketabase;	
+			numarray[addr] = rest / ketabase;	
 			
-			// While flg is set, leading zeros are skipped without moving addr.
-			if( numarray[addr] == 0 && flg == 1)
+			// While skip_zero is set, leading zeros are skipped without moving addr.
+			if( numarray[addr] == 0 && skip_zero == 1)
 			{
 				continue;
 			}	
 			
 			num_ketaput++;
 			addr++;
-			flg = 0;
+			skip_zero = 0;
 		}
 		
 		// With all digits skipped, zero would draw nothing; this shows a single 0.

@@ -18,13 +18,13 @@ public class CycloneMover : MonoBehaviour {
 
 		//触手（エフェクト）を掃除機の方向にずっと向かわせる
 		
-		Vector3 tmp_pos = vcm_tgt - transform.position ;
-		tmp_pos.Normalize() ;
+		Vector3 dir = vcm_tgt - transform.position ;
+		dir.Normalize() ;
 
 		ParticleAnimator anim = (ParticleAnimator)gameObject.GetComponent(typeof(ParticleAnimator));
 		// Force builds up every step rather than being set, so particles speed up toward the
 		// target.
-		anim.force += tmp_pos * 15 ;
+		anim.force += dir * 15 ;
 		
 		
 		//一定時間で破壊
