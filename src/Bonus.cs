@@ -161,9 +161,8 @@ public class BonusNumber : UnityEngine.MonoBehaviour
 	public virtual void Awake () {
 		plus = CommonObject.GetTexture();
 		bonus = CommonObject.GetTexture();
-		var t1 = new UnityEngine.Vector3(0,0,0);
 		// The number is a separate instance, so it must be destroyed together with this object.
-		numtex = (NumberTex)UnityEngine.Object.Instantiate(num, t1, UnityEngine.Quaternion.identity);
+		numtex = (NumberTex)UnityEngine.Object.Instantiate(num, new UnityEngine.Vector3(0,0,0), UnityEngine.Quaternion.identity);
 		put_type = 0;
 		state = 0;
 		p_sizex = (int)(p_sizex * DeviceInfo.ResolutionWidth);
