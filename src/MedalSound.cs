@@ -289,7 +289,7 @@ public partial class MedalSound : MonoBehaviour {
         snd.medal_noshoot.Play();
     }
 
-    public static void MedalPosUP()
+    public static void MedalPowUp()
     {
         snd.medal_powup.Play();
     }
