@@ -127,7 +127,7 @@ public class StageManage : MonoBehaviour
     }
 
 
-    public static void TunamiFever(int f)
+    public static void TunamiFever(int final_fever)
     {
         Vector3 pos;
         pos = new Vector3();
@@ -140,7 +140,7 @@ public class StageManage : MonoBehaviour
 
                     tunami_prog[i] = (Tunami)Instantiate(myObj.tunami_prefab, pos, Quaternion.identity);
                     tunami_prog[i].tunami_no = i;
-                    tunami_prog[i].SetFever(f);
+                    tunami_prog[i].SetFever(final_fever);
                     break;
                 }
             }
