@@ -19,10 +19,10 @@ public class PrizeManage : MonoBehaviour {
 	
 	// 取得済みプライズ (1:取得)
 	[NonSerialized]
-	public static int[,] prize_get = new int[7, 6];
+	public static int[,] prize_get = new int[prize_type_max, prize_item_max];
 	// カテゴリごとの効果レベル
 	[NonSerialized]
-	public static int[] prize_level = new int[7];
+	public static int[] prize_level = new int[prize_type_max];
 	
 	public static void AddPrizeOnly ( int type, int no ) {
 		prize_get[type, no] = 1;
@@ -31,8 +31,8 @@ public class PrizeManage : MonoBehaviour {
 	/// <summary>
 	/// Records the item; a set completed by it raises the level.
 	/// </summary>
-	public static void AddPrize ( int type, int val ) {
-		AddPrizeOnly( type, val );
+	public static void AddPrize ( int type, int no ) {
+		AddPrizeOnly( type, no );
 		SetPrizeEffect( type );
 	}
 	

@@ -26,7 +26,7 @@ public partial class Prize_Counter : MonoBehaviour {
 		if( PrizeManage.GetSideOK() > 0 )
 			AddPrize();
 		else
-			PopUpManage2.CreatePopUp( 2 );
+			PopUpManage2.CreatePopUp( (int)ePopUp.FALL_OFF );
 	}
 
 	public virtual void GetItem()
@@ -58,7 +58,7 @@ public partial class Prize_Counter : MonoBehaviour {
 			PrizeCollectWindow.Show();
 			PrizeCollectWindow.SetFocus( type );
 			PrizeCollectWindow.SetBonusText( type );
-			PopUpManage2.CreatePopUp( 8 );
+			PopUpManage2.CreatePopUp( (int)ePopUp.PRIZE_BONUS );
 			MedalSound.LevelUp();
 		}
 	}
