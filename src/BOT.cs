@@ -8,7 +8,7 @@ public class BOT : MonoBehaviour {
     static public int bot_pos_max = 4;
     static public int def_mdl_num = -1;
     static public Vector3[] bot_shoot_pos;
-    static public float bot_cnt;
+    static public float bot_cooldown;
     static public bool bot_wait_flg;
 
     static public bool draw_flag = false;
@@ -27,12 +27,12 @@ public class BOT : MonoBehaviour {
     void Start () {
         use = use_bot;
         
-        float wk_sa = Screen.width * 0.05f;
-        float wk_x = (Screen.width * 0.5f) - (wk_sa*2);
+        float gap_x = Screen.width * 0.05f;
+        float x = (Screen.width * 0.5f) - (gap_x*2);
         bot_shoot_pos = new Vector3[bot_pos_max];
         for( int i=0; i<bot_pos_max; i++ ){
-            bot_shoot_pos[i] = new Vector3( wk_x, Screen.height*0.6f, 0);
-            wk_x += wk_sa;
+            bot_shoot_pos[i] = new Vector3( x, Screen.height*0.6f, 0);
+            x += gap_x;
         }
 
         gui_style = CommonObject.GetGUIStyle();
@@ -96,9 +96,9 @@ public class BOT : MonoBehaviour {
         }
         
         // Cooldown between shots, clamped so it never goes below zero.
-        bot_cnt -= Time.deltaTime;
-        if( bot_cnt < 0 ){
-            bot_cnt = 0;
+        bot_cooldown -= Time.deltaTime;
+        if( bot_cooldown < 0 ){
+            bot_cooldown = 0;
         }
     }
     
@@ -112,7 +112,7 @@ public class BOT : MonoBehaviour {
     /// </summary>
     static public Vector3 GetShootPos(){
         
-        if( bot_cnt > 0 ){
+        if( bot_cooldown > 0 ){
             return Vector3.zero;
         }
         
@@ -126,7 +126,7 @@ public class BOT : MonoBehaviour {
         
         Vector3 vec = Vector3.zero;
         int idx = -1;
-        int wk_idx = 0;
+        int item_idx = 0;
         float max_x = -1000f;
 
         bool wait_f = false;
@@ -137,7 +137,7 @@ public class BOT : MonoBehaviour {
                 if( item.transform.position.x > -3.0f && item.transform.position.x <  3.5f ){
                     if( max_x < item.transform.position.x ){
                         max_x = item.transform.position.x;
-                        idx = wk_idx;
+                        idx = item_idx;
                     }
                 }
                 // A held prize in the wider band from -6 to 3.5 makes the bot wait rather than
@@ -146,14 +146,14 @@ public class BOT : MonoBehaviour {
                     wait_f = true;
                 }
             }
-            wk_idx += 1;
+            item_idx += 1;
         }
         
         if( idx >= 0 ){
             Vector3 ret = cam.WorldToViewportPoint(items[idx].transform.position);
             ret.x = ret.x*Screen.width;
             ret.y = ret.y*Screen.height;
-            BotCnt();
+            StartCooldown();
             return ret;
         }
         
@@ -171,7 +171,7 @@ public class BOT : MonoBehaviour {
         // Cycles through the fixed shot points in turn.
         int ret_idx = bot_idx;
         bot_idx = (bot_idx+1)%bot_pos_max;
-        BotCnt();
+        StartCooldown();
         return bot_shoot_pos[ret_idx];
     }
     
@@ -182,11 +182,11 @@ public class BOT : MonoBehaviour {
     /// <summary>
     /// Rapid fire shortens the cooldown from 0.5 to 0.1 seconds.
     /// </summary>
-    static public void BotCnt(){
+    static public void StartCooldown(){
         if( ShootMedal.GetRapidFlag() == true ){
-            bot_cnt = 0.1f;
+            bot_cooldown = 0.1f;
         }else{
-            bot_cnt = 0.5f;
+            bot_cooldown = 0.5f;
         }
         
     }
