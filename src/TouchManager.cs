@@ -39,12 +39,12 @@ public class TouchManager : UnityEngine.MonoBehaviour {
 	}
 
 	public virtual void Update () {
-		var t_flg = false;
+		var count_changed = false;
 		if(touchcount < UnityEngine.Input.touchCount)
 		{
 			// New fingers this frame; for example going from one touch to three gives touchTrg 2.
 			touchTrg = UnityEngine.Input.touchCount - touchcount;
-			t_flg = true;
+			count_changed = true;
 		}
 		else
 		{
@@ -53,7 +53,7 @@ public class TouchManager : UnityEngine.MonoBehaviour {
 		if(UnityEngine.Input.touchCount < touchcount)
 		{
 			touchRel = touchcount - UnityEngine.Input.touchCount;
-			t_flg = true;
+			count_changed = true;
 		}
 		else
 		{
@@ -61,7 +61,7 @@ public class TouchManager : UnityEngine.MonoBehaviour {
 		}
 		// Stored after both comparisons because they need the previous frame's count.
 		touchcount = UnityEngine.Input.touchCount;
-		if(t_flg)
+		if(count_changed)
 		{
 			UnityEngine.Debug.Log("last touch cnt : " + touchcount);
 		}
@@ -75,12 +75,12 @@ public class TouchManager : UnityEngine.MonoBehaviour {
 		}
 		for(i = 0;i < UnityEngine.Input.touchCount; ++i)
 		{
-			var t1 = UnityEngine.Input.touches[i];
-			if(t1.phase == UnityEngine.TouchPhase.Moved) ++touchMove;
+			var touch = UnityEngine.Input.touches[i];
+			if(touch.phase == UnityEngine.TouchPhase.Moved) ++touchMove;
 			// Touches past the tenth still count as moves but their positions are not kept.
 			if(i < touchMax)
 			{
-				touchPos[i] = (UnityEngine.Vector3)t1.position;
+				touchPos[i] = (UnityEngine.Vector3)touch.position;
 			}
 		}
 	}
