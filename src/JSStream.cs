@@ -28,9 +28,7 @@ public class JSStream : MonoBehaviour
 	/// </summary>
 	public virtual string FilePath()
 	{
-		string path;
-		path = Application.persistentDataPath+"/dk93kdkd09mm";
-		return path;
+		return Application.persistentDataPath+"/dk93kdkd09mm";
 	}
 	
 	public virtual bool FileExists()
@@ -52,9 +50,7 @@ public class JSStream : MonoBehaviour
 
 		string file_path;
 		file_path = FilePath();
-		bool ret;
-		ret = FileLoadStart(file_path);
-		return ret;
+		return FileLoadStart(file_path);
 	}
 	
 	public virtual bool MedalFileSaveStart()
@@ -63,9 +59,7 @@ public class JSStream : MonoBehaviour
 		
 		string file_path;
 		file_path = FilePath();
-		bool ret;
-		ret = FileSaveStart(file_path);
-		return ret;
+		return FileSaveStart(file_path);
 	}
 
 	/// <summary>
@@ -78,9 +72,7 @@ public class JSStream : MonoBehaviour
 		
 		string file_path;
 		file_path = FilePath();
-		bool ret;
-		ret = FileSeekLoadStart(file_path);
-		return ret;
+		return FileSeekLoadStart(file_path);
 	}
 	
 	public virtual bool MedalFileSeekSaveStart()
@@ -89,9 +81,7 @@ public class JSStream : MonoBehaviour
 		
 		string file_path;
 		file_path = FilePath();
-		bool ret;
-		ret = FileSeekSaveStart(file_path);
-		return ret;
+		return FileSeekSaveStart(file_path);
 	}
 
 	public virtual bool FileLoadStart(string filename)
@@ -155,30 +145,22 @@ public class JSStream : MonoBehaviour
 
 	public virtual Byte FileLoadByte()
 	{
-		Byte data;
-		data = binRead.ReadByte();
-		return data;
+		return binRead.ReadByte();
 	}
 	
 	public virtual Int32 FileLoadInt()
 	{
-		Int32 data;
-		data = binRead.ReadInt32();
-		return data;
+		return binRead.ReadInt32();
 	}
 	
 	public virtual float FileLoadFloat()
 	{
-		float data;
-		data = binRead.ReadSingle();
-		return data;
+		return binRead.ReadSingle();
 	}
 	
 	public virtual double FileLoadDouble()
 	{
-		double data;
-		data = binRead.ReadDouble();
-		return data;
+		return binRead.ReadDouble();
 	}
 
 	public virtual void StreamSeekBegin(int offset)
@@ -208,11 +190,9 @@ public class JSStream : MonoBehaviour
 	public virtual Int32 StreamLoadInt()
 	{
 		Byte[] load;
-		Int32 data;
 		load = new byte[4];
 		if(binStream != null)	binStream.Read(load, 0, 4);
-		data = System.BitConverter.ToInt32(load,0);
-		return data;
+		return System.BitConverter.ToInt32(load,0);
 	}
 
 	public virtual void FileStreamEnd()

@@ -87,9 +87,7 @@ public class SecureFile
 	/// </summary>
 	public string FileLoadString()
 	{
-		string str =string.Empty;
-		str=m_stRead.ReadLine();
-		return str;
+		return m_stRead.ReadLine();
 	}
 	public bool IsFileLoadEnd()
 	{
