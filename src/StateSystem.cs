@@ -242,7 +242,7 @@ public class StateSystem : MonoBehaviour {
 	public static int BackGroundRegen () {
 		int regen_num;
 		
-		int regen_pow = PrizeManage.CheckPrizeEffectNum( 6 );
+		int regen_pow = PrizeManage.CheckPrizeEffectNum( (int)ePrize.Boots );
 		if ( regen_pow >= PrizeManage.prize_level_max ) {
 			regen_minute = 3;
 		}
@@ -254,20 +254,20 @@ public class StateSystem : MonoBehaviour {
 		}
 		
 		DateTime nowdate = DateTime.Now;
-		int num = (int)( 0 );
-		regen_num = (int)( 0 );
+		int elapsed = 0;
+		regen_num = 0;
 		
-		num = nowdate.Year - year;
-		regen_num = regen_num + ( num * 365 * 24 * 60 / regen_minute );
+		elapsed = nowdate.Year - year;
+		regen_num = regen_num + ( elapsed * 365 * 24 * 60 / regen_minute );
 		
-		num = nowdate.DayOfYear - day_of_year;
-		regen_num = regen_num + ( num * 24 * 60 / regen_minute );
+		elapsed = nowdate.DayOfYear - day_of_year;
+		regen_num = regen_num + ( elapsed * 24 * 60 / regen_minute );
 		
-		num = nowdate.Hour - hour;
-		regen_num = regen_num + ( num * 60 / regen_minute );
+		elapsed = nowdate.Hour - hour;
+		regen_num = regen_num + ( elapsed * 60 / regen_minute );
 		
-		num = nowdate.Minute - minute;
-		regen_num = regen_num + ( num / regen_minute );
+		elapsed = nowdate.Minute - minute;
+		regen_num = regen_num + ( elapsed / regen_minute );
 
 		if ( regen_num < coin_max ) {
 			return regen_num;
