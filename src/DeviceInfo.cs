@@ -51,11 +51,11 @@ public class DeviceInfo : MonoBehaviour
 		ResolutionWidth = Screen.width / 320.0f;
 		ResolutionHeight = Screen.height / 480.0f;
 
-		float val = ResolutionWidth - ResolutionHeight;
-		if(val < 0) val = -val;
+		float scale_diff = ResolutionWidth - ResolutionHeight;
+		if(scale_diff < 0) scale_diff = -scale_diff;
 		// When the axis scales differ by more than 0.3, both use the smaller one to keep the
 		// aspect ratio.
-		if(val > 0.3f)
+		if(scale_diff > 0.3f)
 		{	
 			if( ResolutionWidth < ResolutionHeight ) ResolutionHeight = ResolutionWidth;
 			else										ResolutionWidth = ResolutionHeight;

@@ -72,9 +72,9 @@ public class Score : MonoBehaviour
 				pop_up_fastimpact = (PopUp_FastImpact)GameObject.Instantiate(Score.MyObj.pop_up[Score.MyObj.pop_up.Length - 1], Vector3.zero, Quaternion.identity);//3つ以上は共通
 				Vector2 pos = pop_up_fastimpact.GetPosition();
 				if(cnt >= 10){
-					int s10 = cnt/10;
-					cnt -= s10*10;
-					pop_up_fastimpact = (PopUp_FastImpact)GameObject.Instantiate(Score.MyObj.pop_up[s10], Vector3.zero, Quaternion.identity);
+					int tens = cnt/10;
+					cnt -= tens*10;
+					pop_up_fastimpact = (PopUp_FastImpact)GameObject.Instantiate(Score.MyObj.pop_up[tens], Vector3.zero, Quaternion.identity);
 					pop_up_fastimpact.SetPosition(new Vector2(pos.x + 0.05f,pos.y));
 
 					pop_up_fastimpact = (PopUp_FastImpact)GameObject.Instantiate(Score.MyObj.pop_up[cnt], Vector3.zero, Quaternion.identity);

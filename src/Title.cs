@@ -69,10 +69,10 @@ public class Title : MonoBehaviour
 			float x	= Convert.ToSingle(Screen.width ) / Convert.ToSingle(size_x);
 			float h	= Convert.ToSingle(Screen.height) / Convert.ToSingle(size_y);
 			Debug.Log ("x : " + x + " h : " + h);
-			float val = x;
-			if (x > h) val = h;
-			size_x = (int)(size_x * val);
-			size_y = (int)(size_y * val);
+			float scale = x;
+			if (x > h) scale = h;
+			size_x = (int)(size_x * scale);
+			size_y = (int)(size_y * scale);
 		}
 
 		// Centres the art; when it fills an axis the offset stays 0.

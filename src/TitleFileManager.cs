@@ -50,7 +50,7 @@ public class TitleFileManager : MonoBehaviour
 			jsStream.StreamSeekBegin(0);
 			getint = -1;
 			TitleStateSystem.save_flg = jsStream.StreamLoadInt();
-			int verno = jsStream.StreamLoadInt ();
+			int file_verno = jsStream.StreamLoadInt ();
 
 			if( TitleStateSystem.save_flg != -1 )
 			{
