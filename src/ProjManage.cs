@@ -10,7 +10,7 @@ public class ProjManage : MonoBehaviour
 	public static int 	MoreInput = 3;
 	public static int 	canmakePayment = 1;
 
-	public static int	inputstack;
+	public static int	input_mode;
 	public static int	GameInput;
 
 	public static int	debug;
@@ -25,7 +25,7 @@ public class ProjManage : MonoBehaviour
 	public virtual void Awake()
 	{
 		if(paidflg == 1)	removeAds = 1;
-		inputstack = 0;
+		input_mode = 0;
 		Application.targetFrameRate = 30;
 	}	
 
@@ -62,7 +62,7 @@ public class ProjManage : MonoBehaviour
 	
 	public static void SetTitleInput()
 	{
-		inputstack = TitleInput;
+		input_mode = TitleInput;
 	}
 	
 	/// <summary>
@@ -70,53 +70,53 @@ public class ProjManage : MonoBehaviour
 	/// </summary>
 	public static void SetGameInput()
 	{
-		inputstack = GameInput;
+		input_mode = GameInput;
 		Time.timeScale = 1.0f;
 	}
 
 	public static void SetOptionInput()
 	{
-		inputstack = OptionInput;
+		input_mode = OptionInput;
 		Time.timeScale = 0.0f;
 	}
 
 	public static void SetHelpInput()
 	{
-		inputstack = HelpInput;
+		input_mode = HelpInput;
 	}
 
 	public static void SetMoreInput()
 	{
-		inputstack = MoreInput;
+		input_mode = MoreInput;
 	}
 
 	public static int CheckTitleInput()
 	{
-		if(inputstack != TitleInput) return 0;
+		if(input_mode != TitleInput) return 0;
 		else						 return 1;
 	}
 
 	public static int CheckMainGameInput()
 	{
-		if(inputstack != GameInput) return 0;
+		if(input_mode != GameInput) return 0;
 		else						 return 1;
 	}
 
 	public static int CheckOptionInput()
 	{
-		if(inputstack != OptionInput) return 0;
+		if(input_mode != OptionInput) return 0;
 		else						 return 1;
 	}
 
 	public static int CheckHelpInput()
 	{
-		if(inputstack != HelpInput) return 0;
+		if(input_mode != HelpInput) return 0;
 		else						return 1;
 	}
 	
 	public static int CheckMoreInput()
 	{
-		if(inputstack != MoreInput) return 0;
+		if(input_mode != MoreInput) return 0;
 		else						return 1;
 	}
 	
