@@ -186,11 +186,11 @@ public class VacumBtn : MonoBehaviour {
 	virtual public void PushWait()
 	{
 		// Ten physics steps of pressed look; tim_v sets the length.
-		tim = (int)(tim-1) ;
+		tim = tim-1 ;
 		if(tim <= 0)
 		{
 			//ポップアップ
-			PopUpManage2.CreatePopUp(4) ;
+			PopUpManage2.CreatePopUp((int)ePopUp.POWER_OF_CYCLONE) ;
 			//SE起動
 			MedalSound.VacumStart() ;
 			push_flg = 1 ;
