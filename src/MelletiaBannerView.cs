@@ -336,35 +336,35 @@ public class MelletiaBannerView : MonoBehaviour
 	/// </summary>
 	void NextAd()
 	{
-		MelletiaAdConf.AdType firstAdConf = null;
+		MelletiaAdConf.AdType adConf = null;
 		
 		if( m_State == eState.None )
 		{
 			// 未設定
-			firstAdConf = m_MelletiaAd.GetAdTypeFirst();
+			adConf = m_MelletiaAd.GetAdTypeFirst();
 		}
 		else
 		{
 			// 現在の状態から次の広告情報取得
-			firstAdConf = m_MelletiaAd.GetAdTypeNext( ref m_ad_idx );
+			adConf = m_MelletiaAd.GetAdTypeNext( ref m_ad_idx );
 		}
 		
 		// An unknown ad_type keeps the current state but still restarts the timer.
-		if( firstAdConf != null )
+		if( adConf != null )
 		{
 			// 状態切り替え
 			
-			if( firstAdConf.ad_type == MelletiaAdConf.eAdType.iad )
+			if( adConf.ad_type == MelletiaAdConf.eAdType.iad )
 			{
 				m_State = eState.iAd;
 			}
 			else
-			if( firstAdConf.ad_type == MelletiaAdConf.eAdType.admob )
+			if( adConf.ad_type == MelletiaAdConf.eAdType.admob )
 			{
 				m_State = eState.AdMob;
 			}
 			else
-			if( firstAdConf.ad_type == MelletiaAdConf.eAdType.propead )
+			if( adConf.ad_type == MelletiaAdConf.eAdType.propead )
 			{
 				m_State = eState.Melletia;
 			}
@@ -372,7 +372,7 @@ public class MelletiaBannerView : MonoBehaviour
 			Disp(m_State);
 			
 			// 切り替え時間を有効にする
-			m_ad_timer = firstAdConf.time_sec;
+			m_ad_timer = adConf.time_sec;
 		}
 	}
 	

@@ -56,9 +56,9 @@ public class QuabeviaAdManage : MonoBehaviour {
 	  }
 	  if( MelletiaBannerView.IsBannerClick() && Input.GetMouseButton(0) )
 	  {
-	    Vector3 xx = Input.mousePosition;
+	    Vector3 mousePos = Input.mousePosition;
       // 運営Webの見方はまだ未設定で見つけてもらえないようなので対策
-      if( xx.x > 0.0f && xx.x <= (float)Screen.width &&  xx.y >= (float)(Screen.height - 100) && xx.y <= (float)Screen.height ) 
+      if( mousePos.x > 0.0f && mousePos.x <= (float)Screen.width &&  mousePos.y >= (float)(Screen.height - 100) && mousePos.y <= (float)Screen.height ) 
       {
         // バナータップのジャンプ
         MelletiaBannerView.BannerJump(true);

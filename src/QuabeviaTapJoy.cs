@@ -150,20 +150,20 @@ public class QuabeviaTapjoy : MonoBehaviour
 		TapjoyPlugin.GetTapPoints();
 	}
 
-	void QuabeviaViewClosed( TapjoyViewType t )
+	void QuabeviaViewClosed( TapjoyViewType viewType )
 	{
-	  Debug.Log( "view closed " + t );
-		TapjoyViewType ss = TapjoyViewType.OFFERWALL;
+	  Debug.Log( "view closed " + viewType );
+		TapjoyViewType offerWallType = TapjoyViewType.OFFERWALL;
     // The closed view type that counts as the offer wall differs per platform: full screen ad on
     // iOS, offer wall elsewhere.
     if( Application.platform == RuntimePlatform.IPhonePlayer ){
-      ss = TapjoyViewType.FULL_SCREEN_AD;
+      offerWallType = TapjoyViewType.FULL_SCREEN_AD;
     }
     if( Application.platform == RuntimePlatform.Android){
-      ss = TapjoyViewType.OFFERWALL;
+      offerWallType = TapjoyViewType.OFFERWALL;
     }
 		// オファーウォールだけ終了処理
-		if( t == ss && m_OfferWall )
+		if( viewType == offerWallType && m_OfferWall )
 		{
 			Debug.Log("offer wall close");
 			GetRequest();
