@@ -10,8 +10,8 @@ public class VacumEffect : MonoBehaviour
 	{
 		// The effect is placed 15 units along the ray through the button centre, so it sits over
 		// the button whatever the camera does.
-		Ray touch_pos = Camera.main.ScreenPointToRay(vacum_btn.GetBtnCenter());
-		transform.position = touch_pos.origin + touch_pos.direction * 15.0f;
+		Ray btn_ray = Camera.main.ScreenPointToRay(vacum_btn.GetBtnCenter());
+		transform.position = btn_ray.origin + btn_ray.direction * 15.0f;
 		// While main game input is off, the effect stays off even if the vacuum flag is set.
 		if(ProjManage.CheckMainGameInput() == 0){Emit(false);}
 		else if(VacumBtn.GetVacumFlag()){Emit(true);}
