@@ -69,12 +69,12 @@ public class MoreBtn : UnityEngine.MonoBehaviour {
 				0,
 				0
 			);
-		string tmp_str = null;
+		string notice_str = null;
 		if( DeviceInfo.Language() == 0 ) {
-			tmp_str = "今「MORE」を押すと15コインプレゼント！";
+			notice_str = "今「MORE」を押すと15コインプレゼント！";
 		}
 		else {
-			tmp_str = "Now \"More\" 15 coins and press gift!";
+			notice_str = "Now \"More\" 15 coins and press gift!";
 		}
 			// The notice is drawn twice, first offset by one pixel in black, giving the text a
 			// drop shadow.
@@ -83,11 +83,11 @@ public class MoreBtn : UnityEngine.MonoBehaviour {
 									more_pos.y + 1,
 									more_pos.width,
 									more_pos.height),
-									tmp_str,
+									notice_str,
 									textBlack
 				);
 				UnityEngine.GUI.Label(more_pos,
-									tmp_str,
+									notice_str,
 									textStyle
 				);
 			}
@@ -175,21 +175,21 @@ public class MoreBtn : UnityEngine.MonoBehaviour {
 	/// minute do not matter.
 	/// </summary>
 	public virtual int CheckTime() {
-		int t = 0;
+		int later_day = 0;
 		System.DateTime date = System.DateTime.Now;
-		System.DateTime date_next = new System.DateTime( TitleStateSystem.more_year,
+		System.DateTime claim_date = new System.DateTime( TitleStateSystem.more_year,
 		                                   TitleStateSystem.more_month,
 		                                   TitleStateSystem.more_day,
 		                                   TitleStateSystem.more_hour,
 		                                   TitleStateSystem.more_minute,
 		                                   0
 		                                );
-        if ( date.Year > date_next.Year ||
-             ( date.Year == date_next.Year && date.DayOfYear > date_next.DayOfYear )
+        if ( date.Year > claim_date.Year ||
+             ( date.Year == claim_date.Year && date.DayOfYear > claim_date.DayOfYear )
            ) {
-            t = 1;
+            later_day = 1;
         }
-		return t;
+		return later_day;
 	}
 
 		
