@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The battle against the gods (issue 7), driven in the running game scene.</summary>
+/// <summary>The battle against the gods, driven in the running game scene.</summary>
 public class BattleTests
 {
 
