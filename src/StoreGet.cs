@@ -611,66 +611,66 @@ public class StoreGet : MonoBehaviour {
 			break;
 		case 13://Helmet
 			//一度Helmet放り込んでからでないとダメ
-			PrizeManage.AddPrizeOnly(0,0);
-			PrizeManage.AddPrizeOnly(0,1);
-			PrizeManage.AddPrizeOnly(0,2);
-			PrizeManage.AddPrizeOnly(0,3);
-			PrizeManage.AddPrizeOnly(0,4);
-			PrizeManage.AddPrizeOnly(0,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,5);
 			PrizeManage.SetPrizeEffect_Helmet();
 			break;
 		case 14://Bracelet
-			PrizeManage.AddPrizeOnly(1,0);
-			PrizeManage.AddPrizeOnly(1,1);
-			PrizeManage.AddPrizeOnly(1,2);
-			PrizeManage.AddPrizeOnly(1,3);
-			PrizeManage.AddPrizeOnly(1,4);
-			PrizeManage.AddPrizeOnly(1,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,5);
 			PrizeManage.SetPrizeEffect_Bracelet();
 			break;
 		case 15://Armor
-			PrizeManage.AddPrizeOnly(2,0);
-			PrizeManage.AddPrizeOnly(2,1);
-			PrizeManage.AddPrizeOnly(2,2);
-			PrizeManage.AddPrizeOnly(2,3);
-			PrizeManage.AddPrizeOnly(2,4);
-			PrizeManage.AddPrizeOnly(2,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,5);
 			PrizeManage.SetPrizeEffect_Armor();
 			break;
 		case 16://Shield
-			PrizeManage.AddPrizeOnly(3,0);
-			PrizeManage.AddPrizeOnly(3,1);
-			PrizeManage.AddPrizeOnly(3,2);
-			PrizeManage.AddPrizeOnly(3,3);
-			PrizeManage.AddPrizeOnly(3,4);
-			PrizeManage.AddPrizeOnly(3,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,5);
 			PrizeManage.SetPrizeEffect_Shield();
 			break;
 		case 17://Sword
-			PrizeManage.AddPrizeOnly(4,0);
-			PrizeManage.AddPrizeOnly(4,1);
-			PrizeManage.AddPrizeOnly(4,2);
-			PrizeManage.AddPrizeOnly(4,3);
-			PrizeManage.AddPrizeOnly(4,4);
-			PrizeManage.AddPrizeOnly(4,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,5);
 			PrizeManage.SetPrizeEffect_Sword();
 			break;
 		case 18://Hammer
-			PrizeManage.AddPrizeOnly(5,0);
-			PrizeManage.AddPrizeOnly(5,1);
-			PrizeManage.AddPrizeOnly(5,2);
-			PrizeManage.AddPrizeOnly(5,3);
-			PrizeManage.AddPrizeOnly(5,4);
-			PrizeManage.AddPrizeOnly(5,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,5);
 			PrizeManage.SetPrizeEffect_Hammer();
 			break;
 		case 19://Boots
-			PrizeManage.AddPrizeOnly(6,0);
-			PrizeManage.AddPrizeOnly(6,1);
-			PrizeManage.AddPrizeOnly(6,2);
-			PrizeManage.AddPrizeOnly(6,3);
-			PrizeManage.AddPrizeOnly(6,4);
-			PrizeManage.AddPrizeOnly(6,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,5);
 			PrizeManage.SetPrizeEffect_Boots();
 			break;					
 		default :
@@ -708,74 +708,74 @@ public class StoreGet : MonoBehaviour {
 		}
 		if(sku == "pocprizesethelm"){
 			
-			PrizeManage.AddPrizeOnly(0,0);
-			PrizeManage.AddPrizeOnly(0,1);
-			PrizeManage.AddPrizeOnly(0,2);
-			PrizeManage.AddPrizeOnly(0,3);
-			PrizeManage.AddPrizeOnly(0,4);
-			PrizeManage.AddPrizeOnly(0,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Helmet,5);
 			PrizeManage.SetPrizeEffect_Helmet();
 		}
 		
 		if(sku == "pocprizesetbracelet"){
 			
-			PrizeManage.AddPrizeOnly(1,0);
-			PrizeManage.AddPrizeOnly(1,1);
-			PrizeManage.AddPrizeOnly(1,2);
-			PrizeManage.AddPrizeOnly(1,3);
-			PrizeManage.AddPrizeOnly(1,4);
-			PrizeManage.AddPrizeOnly(1,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Bracelet,5);
 			PrizeManage.SetPrizeEffect_Bracelet();
 		}
 		
 		if(sku == "pocprizesetarmor"){
 			
-			PrizeManage.AddPrizeOnly(2,0);
-			PrizeManage.AddPrizeOnly(2,1);
-			PrizeManage.AddPrizeOnly(2,2);
-			PrizeManage.AddPrizeOnly(2,3);
-			PrizeManage.AddPrizeOnly(2,4);
-			PrizeManage.AddPrizeOnly(2,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Armor,5);
 			PrizeManage.SetPrizeEffect_Armor();
 		}
 		if(sku == "pocprizesetshield"){
 			
-			PrizeManage.AddPrizeOnly(3,0);
-			PrizeManage.AddPrizeOnly(3,1);
-			PrizeManage.AddPrizeOnly(3,2);
-			PrizeManage.AddPrizeOnly(3,3);
-			PrizeManage.AddPrizeOnly(3,4);
-			PrizeManage.AddPrizeOnly(3,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Shield,5);
 			PrizeManage.SetPrizeEffect_Shield();
 		}
 		if(sku == "pocprizesetsword"){
 			
-			PrizeManage.AddPrizeOnly(4,0);
-			PrizeManage.AddPrizeOnly(4,1);
-			PrizeManage.AddPrizeOnly(4,2);
-			PrizeManage.AddPrizeOnly(4,3);
-			PrizeManage.AddPrizeOnly(4,4);
-			PrizeManage.AddPrizeOnly(4,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Sword,5);
 			PrizeManage.SetPrizeEffect_Sword();
 		}
 		if(sku == "pocprizesethammer"){
 			
-			PrizeManage.AddPrizeOnly(5,0);
-			PrizeManage.AddPrizeOnly(5,1);
-			PrizeManage.AddPrizeOnly(5,2);
-			PrizeManage.AddPrizeOnly(5,3);
-			PrizeManage.AddPrizeOnly(5,4);
-			PrizeManage.AddPrizeOnly(5,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Hammer,5);
 			PrizeManage.SetPrizeEffect_Hammer();
 		}
 		if(sku == "pocprizesetboots"){
 			
-			PrizeManage.AddPrizeOnly(6,0);
-			PrizeManage.AddPrizeOnly(6,1);
-			PrizeManage.AddPrizeOnly(6,2);
-			PrizeManage.AddPrizeOnly(6,3);
-			PrizeManage.AddPrizeOnly(6,4);
-			PrizeManage.AddPrizeOnly(6,5);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,0);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,1);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,2);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,3);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,4);
+			PrizeManage.AddPrizeOnly((int)ePrize.Boots,5);
 			PrizeManage.SetPrizeEffect_Boots();
 		}
 		if(sku == "pocremove_ads"){
