@@ -6,13 +6,13 @@ public class BattleBack : MonoBehaviour {
 	public Material frame_mat;
 	private int sx, sy, size_x = 256, size_y = 128;
 	private float buv_x = 0.5f, buv_y = 0.75f, buv_sizex = 0.5f, buv_sizey = 0.25f;
-	private float fub_x = 0.5f, fub_y = 0.5f;
+	private float fuv_x = 0.5f, fuv_y = 0.5f;
 	private float[] battle_uv = {0.5f, 0.75f, 0.5f, 0.25f};
 	private float[] fever_uv = {0.5f, 0.5f, 0.5f, 0.25f};
 	private float[] tgr_uv = {0.5f, 0.25f, 0.5f, 0.25f};
 	private float[] flash_uv = {0.5f, 0f, 0.5f, 0.25f};
 	private float[] inazuma_uv = {0f, 0f, 0.5f, 0.25f};
-	private Color write_col;
+	private Color white_col;
 	public int fever_flg;
 	private int tgr_flg, inazuma_flg;
 	private int state;
@@ -32,7 +32,7 @@ public class BattleBack : MonoBehaviour {
 		size_y = (int)( size_y * DeviceInfo.ResolutionHeight );	// 高さ.
 		sx = (int)( Screen.width / 2.0f );
 		sx = (int)(sx - (size_x / 2.0f));
-		write_col.r = 1; write_col.g = 1; write_col.b = 1; write_col.a = 0;
+		white_col.r = 1; white_col.g = 1; white_col.b = 1; white_col.a = 0;
 	}
 
 	public void OnGUI() {
@@ -46,14 +46,14 @@ public class BattleBack : MonoBehaviour {
 				buv_sizex, buv_sizey), 0, 0, 0, 0, frame_mat);
 			else{
 				Graphics.DrawTexture (new Rect (sx, sy,
-				size_x, size_y), frame_tex, new Rect (fub_x, fub_y,
+				size_x, size_y), frame_tex, new Rect (fuv_x, fuv_y,
 				buv_sizex, buv_sizey), 0, 0, 0, 0, frame_mat);
 			}
 			if (tgr_flg != 0) {
-				// Only this overlay uses write_col, so its alpha drives the fade-in.
+				// Only this overlay uses white_col, so its alpha drives the fade-in.
 				Graphics.DrawTexture (new Rect (sx, sy,
 				size_x, size_y), frame_tex, new Rect (tgr_uv[0], tgr_uv[1],
-				tgr_uv[2], tgr_uv[3]), 0, 0, 0, 0, write_col, frame_mat);
+				tgr_uv[2], tgr_uv[3]), 0, 0, 0, 0, white_col, frame_mat);
 			}
 			if(inazuma_flg != 0){
 				Graphics.DrawTexture (new Rect (sx, sy,
@@ -78,8 +78,8 @@ public class BattleBack : MonoBehaviour {
 		case 0:
 			return;
 		case 1:
-			write_col.a += Time.deltaTime * 1;
-			if (write_col.a >= 1) {
+			white_col.a += Time.deltaTime * 1;
+			if (white_col.a >= 1) {
 				wait_tim = 0;
 				state++;
 			}
@@ -129,7 +129,7 @@ public class BattleBack : MonoBehaviour {
 		state = 1;
 		tgr_flg = 1;
 		tgr_end = 0;
-		write_col.a = 0;
+		white_col.a = 0;
 	}
 
 	public int CheckEndGodRevive(){

@@ -36,7 +36,7 @@ public class BattleEnemy : MonoBehaviour {
 	int state;
 	int tim;
 	float colortim;
-	int brink_tim;
+	int blink_tim;
 	float dead_shake;
 	int put_flg;
 	int snd_damage_tim;
@@ -50,7 +50,7 @@ public class BattleEnemy : MonoBehaviour {
 	/// Read once per frame of the 10-frame hit reaction, indexed by tim 0 to 9. A 1 shows the
 	/// normal tint and a 0 shows the bright flash.
 	/// </summary>
-	int[] brink_tbl = {
+	int[] blink_tbl = {
 		0,0,1,0,0
 		,1,0,0,1,0
 		,1,0,1};
@@ -119,7 +119,7 @@ public class BattleEnemy : MonoBehaviour {
 				break;
 			case 1:
 				// DmgShake runs before tim increments, so it sees tim 0 to 9 and stays inside
-				// brink_tbl.
+				// blink_tbl.
 				DmgShake ();
 				tim ++;
 				if (tim >= 10) {
@@ -265,7 +265,7 @@ public class BattleEnemy : MonoBehaviour {
 			state = 5;
 		}else{
 			tim = 0;
-			brink_tim = 0;
+			blink_tim = 0;
 			state = 1;
 			DamageSeExe();
 		}
@@ -279,7 +279,7 @@ public class BattleEnemy : MonoBehaviour {
 		}else{
 			sx = base_x;
 		}
-		if(brink_tbl[tim] == 1){
+		if(blink_tbl[tim] == 1){
 			tex_col.r = 0.5f;
 			tex_col.g = 0.5f;
 			tex_col.b = 0.5f;
@@ -623,9 +623,9 @@ public class BattleEnemy : MonoBehaviour {
 		switch(enemy_type){
 		case 0:	MedalSound.HadesShortBreathedSe();break;
 		case 1:	MedalSound.MedousaShortBreathedSe();break;
-		case 2:	MedalSound.DragonShortBreadhedSe();break;
-		case 3:	MedalSound.ApolonShortBreadhedSe();break;
-		case 4:	MedalSound.ZeusShortBreadedSe();break;
+		case 2:	MedalSound.DragonShortBreathedSe();break;
+		case 3:	MedalSound.ApolonShortBreathedSe();break;
+		case 4:	MedalSound.ZeusShortBreathedSe();break;
 		}
 	}
 	

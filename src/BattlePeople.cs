@@ -48,15 +48,15 @@ public class BattlePeople : UnityEngine.MonoBehaviour
     /// </summary>
     private float[] soldier_anm1 = new float[]{0.00f, 0.71875f, 0.03125f, 0.03125f};
     private float[] soldier_anm2 = new float[]{0.03125f, 0.71875f, 0.03125f, 0.03125f};
-    private float[] night_anm1 = new float[]{0.0625f, 0.6875f, 0.0625f, 0.0625f};
-    private float[] night_anm2 = new float[]{0.125f, 0.6875f, 0.0625f, 0.0625f};
+    private float[] knight_anm1 = new float[]{0.0625f, 0.6875f, 0.0625f, 0.0625f};
+    private float[] knight_anm2 = new float[]{0.125f, 0.6875f, 0.0625f, 0.0625f};
     private float[] bishop_anm1 = new float[]{0.1875f, 0.6875f, 0.0625f, 0.0625f};
     private float[] bishop_anm2 = new float[]{0.25f, 0.6875f, 0.0625f, 0.0625f};
     private float[] hero_anm1 = new float[]{0.3125f, 0.6875f, 0.0625f, 0.0625f};
     private float[] hero_anm2 = new float[]{0.375f, 0.6875f, 0.0625f, 0.0625f};
     private float[] hero_anm3 = new float[]{0.4375f, 0.6875f, 0.0625f, 0.0625f};
     private float[] soldier_eff = new float[]{0f, 0.6875f, 0.03125f, 0.03125f};
-    private float[] night_eff = new float[]{0f, 0.5625f, 0.0625f, 0.0625f};
+    private float[] knight_eff = new float[]{0f, 0.5625f, 0.0625f, 0.0625f};
     private float[] bishop_eff = new float[]{0.0625f, 0.5625f, 0.0625f, 0.0625f};
     private float[] hero_eff = new float[]{0.125f, 0.5625f, 0.0625f, 0.0625f};
     /// <summary>
@@ -342,7 +342,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
     /// <summary>
     /// Removes the unit at once, without playing the fall.
     /// </summary>
-    public virtual void FourceDelete()
+    public virtual void ForceDelete()
     {
         PeopleManage.Dead(no);
         state = 11;
@@ -361,7 +361,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
         }
         else if (people_type == 2)
         {
-            this.SetNight();
+            this.SetKnight();
         }
         else if (people_type == 3)
         {
@@ -401,7 +401,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
         eff_y = -28 * DeviceInfo.ResolutionHeight;
         state = 1;
     }
-    public virtual void SetNight()
+    public virtual void SetKnight()
     {
         atk = 2;
         size_x = 32;
@@ -414,14 +414,14 @@ public class BattlePeople : UnityEngine.MonoBehaviour
         sx += (int)(size_x / 2);
         sy += (int)(size_y / 2);
         vec_x = 0.65f * DeviceInfo.ResolutionWidth;
-        uv_x = night_anm1[0];
-        uv_y = night_anm1[1];
-        uv_sizex = night_anm1[2];
-        uv_sizey = night_anm1[3];
-        eff_uvx = night_eff[0];
-        eff_uvy = night_eff[1];
-        eff_uvsizex = night_eff[2];
-        eff_uvsizey = night_eff[3];
+        uv_x = knight_anm1[0];
+        uv_y = knight_anm1[1];
+        uv_sizex = knight_anm1[2];
+        uv_sizey = knight_anm1[3];
+        eff_uvx = knight_eff[0];
+        eff_uvy = knight_eff[1];
+        eff_uvsizex = knight_eff[2];
+        eff_uvsizey = knight_eff[3];
         eff_sizex = (int)(32 * DeviceInfo.ResolutionWidth);
         eff_sizey = (int)(32 * DeviceInfo.ResolutionHeight);
         eff_x = 8 * DeviceInfo.ResolutionWidth;
@@ -495,7 +495,7 @@ public class BattlePeople : UnityEngine.MonoBehaviour
         }
         else if (people_type == 2)
         {
-            this.NightAnm();
+            this.KnightAnm();
         }
         else if (people_type == 3)
         {
@@ -525,22 +525,22 @@ public class BattlePeople : UnityEngine.MonoBehaviour
             uv_sizey = soldier_anm2[3];
         }
     }
-    public virtual void NightAnm()
+    public virtual void KnightAnm()
     {
         anmtim += 1;
         if ((anmtim & 16) != 0)
         {
-            uv_x = night_anm1[0];
-            uv_y = night_anm1[1];
-            uv_sizex = night_anm1[2];
-            uv_sizey = night_anm1[3];
+            uv_x = knight_anm1[0];
+            uv_y = knight_anm1[1];
+            uv_sizex = knight_anm1[2];
+            uv_sizey = knight_anm1[3];
         }
         else
         {
-            uv_x = night_anm2[0];
-            uv_y = night_anm2[1];
-            uv_sizex = night_anm2[2];
-            uv_sizey = night_anm2[3];
+            uv_x = knight_anm2[0];
+            uv_y = knight_anm2[1];
+            uv_sizex = knight_anm2[2];
+            uv_sizey = knight_anm2[3];
         }
     }
     public virtual void BishopAnm()

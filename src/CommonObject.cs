@@ -79,7 +79,7 @@ public class CommonObject : MonoBehaviour
 		return myObj.gui_style;
 	}
 
-	public static GUIStyle GetGUIStyleBlackl()
+	public static GUIStyle GetGUIStyleBlack()
 	{
 		return myObj.gui_style_black;
 	}

@@ -524,7 +524,7 @@ public partial class MedalSound : MonoBehaviour {
         snd.btl_dragon_laugh.Play();
     }
 
-    public static void DragonShortBreadhedSe()
+    public static void DragonShortBreathedSe()
     {
         snd.btl_dragon_short_breathed.Play();
     }
@@ -544,7 +544,7 @@ public partial class MedalSound : MonoBehaviour {
         snd.btl_apolon_laugh.Play();
     }
 
-    public static void ApolonShortBreadhedSe()
+    public static void ApolonShortBreathedSe()
     {
         snd.btl_apolon_short_breathed.Play();
     }
@@ -564,7 +564,7 @@ public partial class MedalSound : MonoBehaviour {
         snd.btl_zeus_laugh.Play();
     }
 
-    public static void ZeusShortBreadedSe()
+    public static void ZeusShortBreathedSe()
     {
         snd.btl_zeus_short_breathed.Play();
     }

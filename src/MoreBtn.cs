@@ -30,7 +30,7 @@ public class MoreBtn : UnityEngine.MonoBehaviour {
 	public virtual void Start () {
 
 		textStyle = CommonObject.GetGUIStyle();
-		textBlack = CommonObject.GetGUIStyleBlackl();
+		textBlack = CommonObject.GetGUIStyleBlack();
 		state = 0;
 
 		// ヘルプの表示位置、大きさ

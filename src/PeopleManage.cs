@@ -43,7 +43,7 @@ public class PeopleManage : MonoBehaviour
 		for (int i = 0; i < myObj.people_max; i++)
 		{
 			if (myObj.people[i] != null)
-				myObj.people[i].FourceDelete();
+				myObj.people[i].ForceDelete();
 		}
 	}
 

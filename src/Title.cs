@@ -50,7 +50,7 @@ public class Title : MonoBehaviour
 		ProjManage.SetTitleInput();
 		TitleTex = CommonObject.GetTexture();
 		textStyle = CommonObject.GetGUIStyle();
-		textBlack = CommonObject.GetGUIStyleBlackl();
+		textBlack = CommonObject.GetGUIStyleBlack();
 
 		state = 0;
 		tim = 0;

@@ -16,7 +16,7 @@ public class Tunami : MonoBehaviour {
 	private int tuna_type;
 	private int final_fever;
 	private int nami_colli;
-	private float z_pow;
+	private float z_front;
 	
 	private int medal_make;
 	private int medal_num;
@@ -72,9 +72,9 @@ public class Tunami : MonoBehaviour {
 		// tunami rotation
 		transform.rotation = Quaternion.AngleAxis( 270, Vector3.right );
 		
-		// A z_pow of 100 keeps TunamiColliCheck from reporting hits until TunamiSetZpos takes the
+		// A z_front of 100 keeps TunamiColliCheck from reporting hits until TunamiSetZpos takes the
 		// real wave position.
-		z_pow = 100;
+		z_front = 100;
 		
 		MedalSound.Tunami1();
 	}
@@ -386,17 +386,17 @@ public class Tunami : MonoBehaviour {
 	public virtual void TunamiSetZpos () {
 		Tunami_anm anim = (Tunami_anm)(gameObject.GetComponentInChildren( typeof( Tunami_anm ) ));
 		// The collision front sits 15 units behind the animated child's z.
-		z_pow = anim.transform.position.z - 15;
+		z_front = anim.transform.position.z - 15;
 	}
 	
 	/// <summary>
 	/// Returns 0 for no hit, 1 for a normal wave and 2 for a fever wave. A hit counts only while
-	/// collision is on and z is at or beyond z_pow.
+	/// collision is on and z is at or beyond z_front.
 	/// </summary>
 	public virtual int TunamiColliCheck ( float z ) {
 		int col = 0;
 		if ( nami_colli == 1 ) {
-			if ( z_pow <= z ) {
+			if ( z_front <= z ) {
 				if ( tuna_type == 1 ) {
 					col = 2;
 				}

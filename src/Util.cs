@@ -18,7 +18,7 @@ public class Util : MonoBehaviour
 		return rect;
 	}
 
-	public static Vector3 From2Dto3DViewRay(Vector3 src ,float scr_widrh , float scr_height , Matrix4x4 projmtx , Matrix4x4 viewmtx)
+	public static Vector3 From2Dto3DViewRay(Vector3 src ,float scr_width , float scr_height , Matrix4x4 projmtx , Matrix4x4 viewmtx)
 	{
 		Vector3 ret;
 		ret.x = 0;
@@ -32,7 +32,7 @@ public class Util : MonoBehaviour
 		scr_column.z = -1;	
 			
 		// Divides by half the screen size, so callers pass coordinates centred on the screen.
-		scr_column.x = scr_column.x / (scr_widrh  / 2);
+		scr_column.x = scr_column.x / (scr_width  / 2);
 		scr_column.y = scr_column.y / (scr_height / 2);
 			
 		Matrix4x4 viewmtx_copy;
